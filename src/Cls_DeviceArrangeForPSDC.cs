@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Collections;
-using Comm;
 
 namespace oneKeyOK
 {

@@ -419,6 +419,36 @@ namespace oneKeyOK
         /// 纪录【输出布局平面布置图||机柜柜体布置图] 从哪里调用输出文件窗体fmOutputFileList。No表示不是从这两个按钮调用的，否则是
         /// </summary>
         public static string strOutputFrmFlag = "No";
+
+        /// <summary>
+        /// 函数执行成功的返回值
+        /// </summary>
+        public static string strOK = "OK";
+
+        /// <summary>
+        /// 布局检查结果：不通过（CheckAll2返回"Yes"/"No"）
+        /// </summary>
+        public static string strPosXY_Check_No = "No";
+
+        /// <summary>
+        /// 布局检查类型：实体线缆
+        /// </summary>
+        public static string PosXY_Check_SX = "SX";
+
+        /// <summary>
+        /// 设备类型名（与Cls_ToPublic.GetDevicePath一致）
+        /// </summary>
+        public static string Type_Plc = "Plc", Type_Safe = "Safe", Type_Relay = "Relay", Type_PX = "PX", Type_QF = "QF", Type_PSDC = "PSDC", Type_PSAC = "PSAC", Type_Socket = "Socket";
+
+        /// <summary>
+        /// 框架预留设备类型
+        /// </summary>
+        public static string Type_FrameReserved = "FrameReserved";
+
+        /// <summary>
+        /// 设备文件节点名：Module/Additional/Line
+        /// </summary>
+        public static string StrModule = "Module", StrAdditional = "Additional", StrLine = "Line";
         #endregion
 
         #region LeftMsg

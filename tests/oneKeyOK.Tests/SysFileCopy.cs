@@ -1,0 +1,44 @@
+using System;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace oneKeyOK.Tests
+{
+    /// <summary>
+    /// A fresh copy of the repository's SysFile in a temp folder, made the working directory,
+    /// as the program starts with its system folder as the working directory.
+    /// </summary>
+    public class SysFileCopy : IDisposable
+    {
+        public readonly string Dir;
+
+        public SysFileCopy()
+        {
+            string strRoot = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(strRoot, "SysFile")))
+            {
+                strRoot = Path.GetDirectoryName(strRoot.TrimEnd(Path.DirectorySeparatorChar));
+            }
+            Dir = Path.Combine(Path.GetTempPath(), "oneKeyOK_" + Guid.NewGuid().ToString("N"));
+            Copy(Path.Combine(strRoot, "SysFile"), Dir);
+            Directory.SetCurrentDirectory(Dir);
+        }
+
+        static void Copy(string strFrom, string strTo)
+        {
+            Directory.CreateDirectory(strTo);
+            foreach (string f in Directory.GetFiles(strFrom))
+                File.Copy(f, Path.Combine(strTo, Path.GetFileName(f)));
+            foreach (string d in Directory.GetDirectories(strFrom))
+                Copy(d, Path.Combine(strTo, Path.GetFileName(d)));
+        }
+
+        public void Dispose()
+        {
+            Directory.SetCurrentDirectory(Path.GetTempPath());
+            Directory.Delete(Dir, true);
+        }
+    }
+}
