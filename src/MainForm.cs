@@ -11,7 +11,6 @@ namespace oneKeyOK
     {
         private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.ToolStripMenuItem menuProject;
-        private System.Windows.Forms.ToolStripMenuItem menuExit;
         private System.Windows.Forms.ListBox lstProject;
         private System.Windows.Forms.TextBox txtLog;
         private System.Windows.Forms.SplitContainer splitContainer1;
@@ -61,6 +60,188 @@ namespace oneKeyOK
             return strR;
         }
 
+        /// <summary>
+        /// 新建工程：工程目录在ProjectListDir下，参数取自系统参数
+        /// </summary>
+        public string NewProject_Fun()
+        {
+            string strR;
+            try
+            {
+                Cls_SysPara sysPara1 = new Cls_SysPara();
+                Cls_ProjectIndex proIndex = new Cls_ProjectIndex();
+                proIndex.ID = Cls_Public2.ProduceID_Fun();
+                proIndex.Name = Cls_Public2.ProduceProName_Fun();
+                proIndex.Desc = proIndex.Name;
+                proIndex.Time = DateTime.Now.ToString("yyyy-MM-dd");
+                proIndex.Path = Cls_Path.ProjectListDirPathFinal + proIndex.Name;
+                proIndex.PathShow = sysPara1.GetParaValue_Fun("UserInfo", "PathShow");
+                proIndex.Author = sysPara1.GetParaValue_Fun("UserInfo", "Author");
+                proIndex.Company = sysPara1.GetParaValue_Fun("UserInfo", "Company");
+                proIndex.Tel = sysPara1.GetParaValue_Fun("UserInfo", "Tel");
+
+                Cls_Project project1 = new Cls_Project();
+                strR = project1.CreateNewProject_Fun(proIndex);
+                if (strR == "OK")
+                {
+                    Cls_Public.arrCurrentProParaList.Clear();
+                    new Cls_ProjectInfoFromSysPara().Run();
+                    project1.SetParaValue_Fun("UserInfo", "ID", proIndex.ID);
+                    project1.SetParaValue_Fun("UserInfo", "Name", proIndex.Name);
+                    project1.SetParaValue_Fun("UserInfo", "Desc", proIndex.Desc);
+                    project1.SetParaValue_Fun("UserInfo", "Time", proIndex.Time);
+                    project1.SetParaValue_Fun("UserInfo", "Author", proIndex.Author);
+                    project1.SetParaValue_Fun("UserInfo", "Company", proIndex.Company);
+                    project1.SetParaValue_Fun("UserInfo", "Tel", proIndex.Tel);
+                    project1.SetParaValue_Fun("UserInfo", "Path", proIndex.Path);
+                    project1.SetParaValue_Fun("UserInfo", "PathShow", proIndex.PathShow);
+                    strR = project1.CreateProjectInfo_Fun(proIndex.Path + "\\ProInfo.xml");
+                }
+                RefreshProjectList_Fun();
+            }
+            catch (Exception ex)
+            {
+                strR = Cls_Public2.ExceptionHandle_Fun(ex);
+            }
+            return ShowLog_Fun("新建工程", strR);
+        }
+
+        /// <summary>
+        /// 打开工程（按名称）：读参数、组合路径、建输出目录、解析设备路径、清旧工程内存、读工程数据
+        /// </summary>
+        public string OpenProject_Fun(string strName)
+        {
+            string strR;
+            try
+            {
+                Cls_Public.arrCurrentProParaList.Clear();
+                strR = new Cls_Project().SelectCurrentProject_Fun(strName);
+                if (strR == "OK")
+                {
+                    Cls_Path.CombineProFilePath_Fun();
+                    Cls_Public4.CreateProFileDir_Fun();
+                    strR = new Cls_ProjectPathHandle().GetProFilePath_Fun();
+                    Cls_Public2.ClearOldProInfo1_Fun();
+                    Cls_Public4.ClearProMemory_Fun();
+                    Cls_Public2.ProInit_Fun();
+                    Text = "oneKeyOK - " + Cls_ProjectPara.UserInfo_Name;
+                }
+            }
+            catch (Exception ex)
+            {
+                strR = Cls_Public2.ExceptionHandle_Fun(ex);
+            }
+            return ShowLog_Fun("打开工程 " + strName, strR);
+        }
+
+        /// <summary>
+        /// 删除工程（按ID）：删除工程列表项及工程目录
+        /// </summary>
+        public string DeleteProject_Fun(string strID)
+        {
+            string strR = new Cls_Project().DeleteProject_Fun(strID);
+            RefreshProjectList_Fun();
+            return ShowLog_Fun("删除工程", strR);
+        }
+
+        /// <summary>
+        /// 保存工程参数：逐项设置，按组写入ProInfo.xml，再重新解析设备路径并读工程数据
+        /// </summary>
+        public string SaveProPara_Fun(System.Collections.ArrayList arrParaP)
+        {
+            string strR;
+            try
+            {
+                Cls_Project project1 = new Cls_Project();
+                foreach (Cls_ParaInfo para in arrParaP)
+                {
+                    project1.SetParaValue_Fun(para.Sort, para.ID, para.Value);
+                }
+                string strFile = Cls_ProjectPara.UserInfo_Path + "\\ProInfo.xml";
+                strR = project1.Write_UserInfo_Fun(strFile);
+                if (strR == "OK") strR = project1.Write_Equip_Fun(strFile);
+                if (strR == "OK") strR = project1.Write_LabelDef_Fun(strFile);
+                if (strR == "OK") strR = project1.Write_TerminalDivide_Fun(strFile);
+                if (strR == "OK") strR = project1.Write_Modbus_Fun(strFile);
+                if (strR == "OK") strR = project1.Write_Power_Fun(strFile);
+                if (strR == "OK") strR = project1.Write_PosXY_Fun(strFile);
+                if (strR == "OK") strR = project1.Write_ScheduledDevice_Fun(strFile);
+                if (strR == "OK") strR = project1.Write_Other_Fun(strFile);
+                if (strR == "OK") strR = project1.Write_Output_Fun(strFile);
+                if (strR == "OK") strR = new Cls_ProjectPathHandle().GetProFilePath_Fun();
+                Cls_Public2.ProInit_Fun();
+            }
+            catch (Exception ex)
+            {
+                strR = Cls_Public2.ExceptionHandle_Fun(ex);
+            }
+            return ShowLog_Fun("保存工程参数", strR);
+        }
+
+        /// <summary>
+        /// 保存系统参数（新建工程的默认值）
+        /// </summary>
+        public string SaveSysPara_Fun(System.Collections.ArrayList arrParaP)
+        {
+            Cls_SysPara sysPara1 = new Cls_SysPara();
+            foreach (Cls_ParaInfo para in arrParaP)
+            {
+                sysPara1.SetParaValue_Fun(para.Sort, para.ID, para.Value);
+            }
+            return ShowLog_Fun("保存系统参数", sysPara1.Write_Fun());
+        }
+
+        /// <summary>
+        /// 工程列表中选中的工程，未选中时为null
+        /// </summary>
+        Cls_ProjectIndex SelectedProject()
+        {
+            if (lstProject.SelectedIndex < 0) return null;
+            return (Cls_ProjectIndex)Cls_Public.arrProjectList[lstProject.SelectedIndex];
+        }
+
+        /// <summary>
+        /// 当前是否已打开工程；未打开时记录日志
+        /// </summary>
+        bool ProOpened()
+        {
+            if (Cls_ProjectPara.UserInfo_Path != "") return true;
+            ShowLog_Fun("提示", "请先打开工程");
+            return false;
+        }
+
+        void MenuNewClick(object sender, EventArgs e)
+        {
+            NewProject_Fun();
+        }
+
+        void MenuOpenClick(object sender, EventArgs e)
+        {
+            if (SelectedProject() != null) OpenProject_Fun(SelectedProject().Name);
+        }
+
+        void MenuDeleteClick(object sender, EventArgs e)
+        {
+            if (SelectedProject() != null
+                && MessageBox.Show("删除工程 " + SelectedProject().Name + "？", "提示信息", MessageBoxButtons.OKCancel) == DialogResult.OK)
+            {
+                DeleteProject_Fun(SelectedProject().ID);
+            }
+        }
+
+        void MenuProParaClick(object sender, EventArgs e)
+        {
+            if (!ProOpened()) return;
+            Frm.FrmPara frm = new Frm.FrmPara(Cls_Public.arrCurrentProParaList, "工程参数");
+            if (frm.ShowDialog(this) == DialogResult.OK) SaveProPara_Fun(frm.arrPara);
+        }
+
+        void MenuSysParaClick(object sender, EventArgs e)
+        {
+            Frm.FrmPara frm = new Frm.FrmPara(Cls_Public.arrSysParaList, "系统参数");
+            if (frm.ShowDialog(this) == DialogResult.OK) SaveSysPara_Fun(frm.arrPara);
+        }
+
         void MainFormLoad(object sender, EventArgs e)
         {
             Start_Fun();
@@ -71,13 +252,27 @@ namespace oneKeyOK
             Close();
         }
 
+        /// <summary>
+        /// 菜单项："-"为分隔线
+        /// </summary>
+        static void AddMenuItem(ToolStripMenuItem menuP, string strText, EventHandler clickP)
+        {
+            if (strText == "-")
+            {
+                menuP.DropDownItems.Add(new ToolStripSeparator());
+                return;
+            }
+            ToolStripMenuItem item = new ToolStripMenuItem(strText);
+            item.Click += clickP;
+            menuP.DropDownItems.Add(item);
+        }
+
         #region Windows Form Designer generated code
 
         private void InitializeComponent()
         {
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.menuProject = new System.Windows.Forms.ToolStripMenuItem();
-            this.menuExit = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.lstProject = new System.Windows.Forms.ListBox();
             this.txtLog = new System.Windows.Forms.TextBox();
@@ -94,15 +289,16 @@ namespace oneKeyOK
             // 
             // menuProject
             // 
-            this.menuProject.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menuExit });
             this.menuProject.Name = "menuProject";
             this.menuProject.Text = "工程(&P)";
-            // 
-            // menuExit
-            // 
-            this.menuExit.Name = "menuExit";
-            this.menuExit.Text = "退出(&X)";
-            this.menuExit.Click += new System.EventHandler(this.MenuExitClick);
+            AddMenuItem(this.menuProject, "新建工程", this.MenuNewClick);
+            AddMenuItem(this.menuProject, "打开工程", this.MenuOpenClick);
+            AddMenuItem(this.menuProject, "删除工程", this.MenuDeleteClick);
+            AddMenuItem(this.menuProject, "-", null);
+            AddMenuItem(this.menuProject, "工程参数", this.MenuProParaClick);
+            AddMenuItem(this.menuProject, "系统参数", this.MenuSysParaClick);
+            AddMenuItem(this.menuProject, "-", null);
+            AddMenuItem(this.menuProject, "退出(&X)", this.MenuExitClick);
             // 
             // splitContainer1
             // 
@@ -117,6 +313,7 @@ namespace oneKeyOK
             // 
             this.lstProject.Dock = System.Windows.Forms.DockStyle.Fill;
             this.lstProject.Name = "lstProject";
+            this.lstProject.DoubleClick += new System.EventHandler(this.MenuOpenClick);
             // 
             // txtLog
             // 

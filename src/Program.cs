@@ -81,10 +81,10 @@ namespace oneKeyOK
                 Equip_PSDCMFR = ClsProPara.GetParaValue_Fun("Equip", "PSDCMFR");
                 Equip_PSDCSort = ClsProPara.GetParaValue_Fun("Equip", "PSDCSort");
                 Equip_PSDCPath = ClsProPara.GetParaValue_Fun("Equip", "PSDCPath");
-                Equip_PSACMS = ClsProPara.GetParaValue_Fun("Equip", "");
-                Equip_PSACMFR = ClsProPara.GetParaValue_Fun("Equip", "");
-                Equip_PSACSort = ClsProPara.GetParaValue_Fun("Equip", "");
-                Equip_PSACPath = ClsProPara.GetParaValue_Fun("Equip", "");
+                Equip_PSACMS = ClsProPara.GetParaValue_Fun("Equip", "PSACMS");
+                Equip_PSACMFR = ClsProPara.GetParaValue_Fun("Equip", "PSACMFR");
+                Equip_PSACSort = ClsProPara.GetParaValue_Fun("Equip", "PSACSort");
+                Equip_PSACPath = ClsProPara.GetParaValue_Fun("Equip", "PSACPath");
                 Equip_QFMS = ClsProPara.GetParaValue_Fun("Equip", "QFMS");
                 Equip_QFMFR = ClsProPara.GetParaValue_Fun("Equip", "QFMFR");
                 Equip_QFSort = ClsProPara.GetParaValue_Fun("Equip", "QFSort");

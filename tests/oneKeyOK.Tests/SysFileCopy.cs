@@ -26,6 +26,30 @@ namespace oneKeyOK.Tests
             Directory.SetCurrentDirectory(Dir);
         }
 
+        /// <summary>
+        /// The main window, started as its Load event starts it.
+        /// </summary>
+        public MainForm Start()
+        {
+            Form = new MainForm();
+            Assert.Equal("OK", Form.Start_Fun());
+            return Form;
+        }
+
+        /// <summary>
+        /// Start, then a new project opened by name.
+        /// </summary>
+        public MainForm StartWithProject()
+        {
+            Start();
+            Assert.Equal("OK", Form.NewProject_Fun());
+            Cls_ProjectIndex pro = (Cls_ProjectIndex)Cls_Public.arrProjectList[Cls_Public.arrProjectList.Count - 1];
+            Assert.Equal("OK", Form.OpenProject_Fun(pro.Name));
+            return Form;
+        }
+
+        public MainForm Form;
+
         static void Copy(string strFrom, string strTo)
         {
             Directory.CreateDirectory(strTo);
@@ -37,6 +61,7 @@ namespace oneKeyOK.Tests
 
         public void Dispose()
         {
+            if (Form != null) Form.Dispose();
             Directory.SetCurrentDirectory(Path.GetTempPath());
             Directory.Delete(Dir, true);
         }
