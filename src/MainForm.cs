@@ -11,6 +11,7 @@ namespace oneKeyOK
     {
         private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.ToolStripMenuItem menuProject;
+        private System.Windows.Forms.ToolStripMenuItem menuPoint;
         private System.Windows.Forms.ListBox lstProject;
         private System.Windows.Forms.TextBox txtLog;
         private System.Windows.Forms.SplitContainer splitContainer1;
@@ -192,6 +193,98 @@ namespace oneKeyOK
         }
 
         /// <summary>
+        /// 添加一个点：按信号类型和描述找信号，初始、最终信号均为该信号
+        /// </summary>
+        public string AddPoint_Fun(string strID, string strName, string strSort, string strSigDesc)
+        {
+            Cls_SignalInfo signal1 = Cls_Signal.GetSignalInfoByDesc_Fun(strSort, strSigDesc);
+            string strR;
+            if (signal1.ID == "")
+            {
+                strR = "信号不存在：" + strSort + "," + strSigDesc;
+            }
+            else
+            {
+                Cls_PointInfo point1 = new Cls_PointInfo();
+                point1.ID = strID;
+                point1.Name = strName;
+                point1.SignalInfo = signal1;
+                point1.InitSigID = signal1.ID;
+                point1.LastSigID = signal1.ID;
+                point1.Type = "Point:SX";
+                strR = Cls_Point.CreateNewPoint_Fun(point1);
+            }
+            Cls_Point.GetProPointList_Fun();
+            return ShowLog_Fun("添加点 " + strID, strR);
+        }
+
+        /// <summary>
+        /// 从CSV导入点表（列：ID,Name,Sort,SigDesc，首行表头可有可无）
+        /// </summary>
+        public string ImportPoint_Fun(string strFile)
+        {
+            if (strFile == "") return "OK";
+            string strR = "OK";
+            try
+            {
+                foreach (string strLine in System.IO.File.ReadAllLines(strFile))
+                {
+                    string[] arrCol = strLine.Split(',');
+                    if (arrCol.Length < 4 || arrCol[0] == "ID") continue;
+                    string strR1 = AddPoint_Fun(arrCol[0].Trim(), arrCol[1].Trim(), arrCol[2].Trim(), arrCol[3].Trim());
+                    if (strR1 != "OK") strR = "部分点未导入";
+                }
+            }
+            catch (Exception ex)
+            {
+                strR = Cls_Public2.ExceptionHandle_Fun(ex);
+            }
+            return ShowLog_Fun("导入点表", strR);
+        }
+
+        /// <summary>
+        /// 修改点：最终信号、类型及各通道
+        /// </summary>
+        public string ModPoint_Fun(Cls_PointInfo pointP)
+        {
+            string strR = Cls_Point.ModPoint_Fun(pointP.ID, pointP.LastSigID, pointP.Type, pointP.Safe_Ch, pointP.Relay_Ch, pointP.Plc_Ch, pointP.SX_Ch, pointP.SX);
+            Cls_Point.GetProPointList_Fun();
+            return ShowLog_Fun("修改点 " + pointP.ID, strR);
+        }
+
+        public string DeletePoint_Fun(string strID)
+        {
+            string strR = Cls_Point.DeletePoint_Fun(strID);
+            Cls_Point.GetProPointList_Fun();
+            return ShowLog_Fun("删除点 " + strID, strR);
+        }
+
+        /// <summary>
+        /// 导出点表清单.csv
+        /// </summary>
+        public string ExportPoint_Fun()
+        {
+            return ShowLog_Fun("导出点表", new Cls_OutputPoint().Run());
+        }
+
+        /// <summary>
+        /// IO统计：每种信号的点数，及PLC库是否支持全部点
+        /// </summary>
+        public string StatPoint_Fun()
+        {
+            string strR = Cls_Public2.StatsForPointForLast_Fun();
+            foreach (Cls_StatsItemForPoint item in Cls_Public.arrStatsForPoint)
+            {
+                ShowLog_Fun("IO统计 " + item.Signal.ID + " " + item.Signal.Sort + "/" + item.Signal.Desc, item.Count.ToString());
+            }
+            if (strR == "OK" && new Cls_StatSupportedSigList().Check_Fun() != "1")
+            {
+                strR = "PLC库不支持全部点";
+            }
+            return ShowLog_Fun("IO统计", strR);
+        }
+
+        /// <summary>
         /// 工程列表中选中的工程，未选中时为null
         /// </summary>
         Cls_ProjectIndex SelectedProject()
@@ -242,6 +335,16 @@ namespace oneKeyOK
             if (frm.ShowDialog(this) == DialogResult.OK) SaveSysPara_Fun(frm.arrPara);
         }
 
+        void MenuPointClick(object sender, EventArgs e)
+        {
+            if (ProOpened()) new Frm.FrmPoint(this).ShowDialog(this);
+        }
+
+        void MenuStatClick(object sender, EventArgs e)
+        {
+            if (ProOpened()) StatPoint_Fun();
+        }
+
         void MainFormLoad(object sender, EventArgs e)
         {
             Start_Fun();
@@ -273,6 +376,7 @@ namespace oneKeyOK
         {
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.menuProject = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuPoint = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.lstProject = new System.Windows.Forms.ListBox();
             this.txtLog = new System.Windows.Forms.TextBox();
@@ -284,7 +388,7 @@ namespace oneKeyOK
             // 
             // menuStrip1
             // 
-            this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menuProject });
+            this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menuProject, this.menuPoint });
             this.menuStrip1.Name = "menuStrip1";
             // 
             // menuProject
@@ -299,6 +403,9 @@ namespace oneKeyOK
             AddMenuItem(this.menuProject, "系统参数", this.MenuSysParaClick);
             AddMenuItem(this.menuProject, "-", null);
             AddMenuItem(this.menuProject, "退出(&X)", this.MenuExitClick);
+            this.menuPoint.Text = "点表(&T)";
+            AddMenuItem(this.menuPoint, "点表", this.MenuPointClick);
+            AddMenuItem(this.menuPoint, "IO统计", this.MenuStatClick);
             // 
             // splitContainer1
             // 

@@ -50,6 +50,21 @@ namespace oneKeyOK.Tests
 
         public MainForm Form;
 
+        /// <summary>
+        /// Start, a new project, and the ten points of Points.csv imported.
+        /// </summary>
+        public MainForm StartWithPoints()
+        {
+            StartWithProject();
+            Assert.Equal("OK", Form.ImportPoint_Fun(DataFile("Points.csv")));
+            return Form;
+        }
+
+        public static string DataFile(string strName)
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, strName);
+        }
+
         static void Copy(string strFrom, string strTo)
         {
             Directory.CreateDirectory(strTo);
