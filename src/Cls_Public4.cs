@@ -29,7 +29,7 @@ namespace oneKeyOK
                 Cls_Public2.FileDelete_Fun(Cls_Path.ProFrameListPathFinal);
                 Cls_Public2.FileDelete_Fun(Cls_Path.ProPointTableCellListPathFinal);
                 Cls_Public2.FileDelete_Fun(Cls_Path.ProPointTableRowListPathFinal);
-                Cls_Public2.FileDelete_Fun(Cls_Path.ProOutputDeviceArrangePathFinal);
+                Cls_Public2.FileDelete_Fun(Cls_Path.ProDeviceArrangeListPathFinal);
 
                 Cls_Public2.DirDelete_Fun(Cls_Path.ProOutputSafePathFinal);
                 Cls_Public2.DirDelete_Fun(Cls_Path.ProOutputRelayPathFinal);

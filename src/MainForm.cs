@@ -12,6 +12,7 @@ namespace oneKeyOK
         private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.ToolStripMenuItem menuProject;
         private System.Windows.Forms.ToolStripMenuItem menuPoint;
+        private System.Windows.Forms.ToolStripMenuItem menuDesign;
         private System.Windows.Forms.ListBox lstProject;
         private System.Windows.Forms.TextBox txtLog;
         private System.Windows.Forms.SplitContainer splitContainer1;
@@ -285,6 +286,46 @@ namespace oneKeyOK
         }
 
         /// <summary>
+        /// 清除已生成的结果：删除工程清单文件及输出目录，重建目录，清空工程内存
+        /// </summary>
+        public string ClearResult_Fun()
+        {
+            Cls_Public4.DeleteProFileDir_Fun();
+            Cls_Public4.CreateProFileDir_Fun();
+            return ShowLog_Fun("清除结果", Cls_Public4.ClearProMemory_Fun());
+        }
+
+        /// <summary>
+        /// 安全栅选型并分配到点
+        /// </summary>
+        public string SafeSelect_Fun()
+        {
+            string strR = new Cls_SafeForSelect().Run();
+            if (strR == "OK") strR = new Cls_SafePPL().SafeIntoPPL_Fun();
+            return ShowLog_Fun("安全栅选型", strR);
+        }
+
+        public string SafeOut_Fun()
+        {
+            return ShowLog_Fun("安全栅取消分配", new Cls_SafePPL().SafeOutPPL_Fun());
+        }
+
+        /// <summary>
+        /// 继电器选型并分配到点
+        /// </summary>
+        public string RelaySelect_Fun()
+        {
+            string strR = new Cls_RelayForSelect().Run();
+            if (strR == "OK") strR = new Cls_RelayPPL().RelayIntoPPL_Fun();
+            return ShowLog_Fun("继电器选型", strR);
+        }
+
+        public string RelayOut_Fun()
+        {
+            return ShowLog_Fun("继电器取消分配", new Cls_RelayPPL().RelayOutPPL_Fun());
+        }
+
+        /// <summary>
         /// 工程列表中选中的工程，未选中时为null
         /// </summary>
         Cls_ProjectIndex SelectedProject()
@@ -345,6 +386,14 @@ namespace oneKeyOK
             if (ProOpened()) StatPoint_Fun();
         }
 
+        /// <summary>
+        /// 设计菜单：工程已打开时执行对应步骤
+        /// </summary>
+        EventHandler DesignStep(Func<string> stepP)
+        {
+            return delegate { if (ProOpened()) stepP(); };
+        }
+
         void MainFormLoad(object sender, EventArgs e)
         {
             Start_Fun();
@@ -377,6 +426,7 @@ namespace oneKeyOK
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.menuProject = new System.Windows.Forms.ToolStripMenuItem();
             this.menuPoint = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuDesign = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.lstProject = new System.Windows.Forms.ListBox();
             this.txtLog = new System.Windows.Forms.TextBox();
@@ -388,7 +438,7 @@ namespace oneKeyOK
             // 
             // menuStrip1
             // 
-            this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menuProject, this.menuPoint });
+            this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menuProject, this.menuPoint, this.menuDesign });
             this.menuStrip1.Name = "menuStrip1";
             // 
             // menuProject
@@ -406,6 +456,12 @@ namespace oneKeyOK
             this.menuPoint.Text = "点表(&T)";
             AddMenuItem(this.menuPoint, "点表", this.MenuPointClick);
             AddMenuItem(this.menuPoint, "IO统计", this.MenuStatClick);
+            this.menuDesign.Text = "设计(&D)";
+            AddMenuItem(this.menuDesign, "清除结果", DesignStep(ClearResult_Fun));
+            AddMenuItem(this.menuDesign, "安全栅选型", DesignStep(SafeSelect_Fun));
+            AddMenuItem(this.menuDesign, "安全栅取消分配", DesignStep(SafeOut_Fun));
+            AddMenuItem(this.menuDesign, "继电器选型", DesignStep(RelaySelect_Fun));
+            AddMenuItem(this.menuDesign, "继电器取消分配", DesignStep(RelayOut_Fun));
             // 
             // splitContainer1
             // 
