@@ -26,7 +26,11 @@ namespace oneKeyOK
             try
             {
                 Cls_PlcForSelectFill Da2 = new Cls_PlcForSelectFill();
-                Da2.Run();
+                string strR = Da2.Run();
+                if (strR != "OK")
+                {
+                    return strR;
+                }
 
                 //出图
                 Cls_Point.CreateMassPoint_Fun(Cls_Public.arrProPointList);

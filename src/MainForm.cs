@@ -326,6 +326,36 @@ namespace oneKeyOK
         }
 
         /// <summary>
+        /// PLC选型、上架并分配通道，再把机架号写入安全栅、继电器清单
+        /// </summary>
+        public string PlcSelect_Fun()
+        {
+            string strR = new Cls_PlcPPL().PlcIntoPPL_Fun();
+            if (strR == "OK") strR = new Cls_RackIDToProSafeList().Run();
+            if (strR == "OK") strR = new Cls_RackIDToProRelayList().Run();
+            return ShowLog_Fun("PLC选型", strR);
+        }
+
+        public string PlcOut_Fun()
+        {
+            return ShowLog_Fun("PLC取消分配", new Cls_PlcPPL().PlcOutPPL_Fun());
+        }
+
+        /// <summary>
+        /// 检查预约模块（ScheduledDevice/ScheduledPlc）是否都在PLC型谱中
+        /// </summary>
+        public string ScheduledPlcCheck_Fun()
+        {
+            string strR = new Cls_PlcForSchedule().PlcTypeVerification_Fun();
+            return ShowLog_Fun("检查预约模块", strR == "1" ? "OK" : strR == "0" ? "预约模块不在PLC型谱中" : strR);
+        }
+
+        public string ScheduledPlcClear_Fun()
+        {
+            return ShowLog_Fun("清空预约模块", new Cls_PlcForSchedule().ProScheduledPlcClear_Fun());
+        }
+
+        /// <summary>
         /// 工程列表中选中的工程，未选中时为null
         /// </summary>
         Cls_ProjectIndex SelectedProject()
@@ -462,6 +492,10 @@ namespace oneKeyOK
             AddMenuItem(this.menuDesign, "安全栅取消分配", DesignStep(SafeOut_Fun));
             AddMenuItem(this.menuDesign, "继电器选型", DesignStep(RelaySelect_Fun));
             AddMenuItem(this.menuDesign, "继电器取消分配", DesignStep(RelayOut_Fun));
+            AddMenuItem(this.menuDesign, "PLC选型", DesignStep(PlcSelect_Fun));
+            AddMenuItem(this.menuDesign, "PLC取消分配", DesignStep(PlcOut_Fun));
+            AddMenuItem(this.menuDesign, "检查预约模块", DesignStep(ScheduledPlcCheck_Fun));
+            AddMenuItem(this.menuDesign, "清空预约模块", DesignStep(ScheduledPlcClear_Fun));
             // 
             // splitContainer1
             // 

@@ -65,9 +65,12 @@ namespace oneKeyOK.Tests
             using (var sys = new SysFileCopy())
             {
                 MainForm form = sys.StartWithPoints();
-                form.StatPoint_Fun();
+                Assert.Equal("PLC库不支持全部点", form.StatPoint_Fun());
                 Assert.Equal(3, Cls_Public.arrStatsForPoint.Cast<Cls_StatsItemForPoint>().Single(i => i.Signal.ID == "AI01").Count);
                 Assert.Equal(2, Cls_Public.arrStatsForPoint.Cast<Cls_StatsItemForPoint>().Single(i => i.Signal.ID == "DI01").Count);
+                form.SafeSelect_Fun();
+                Assert.Equal("OK", form.StatPoint_Fun());
+                Assert.Equal(5, Cls_Public.arrStatsForPoint.Cast<Cls_StatsItemForPoint>().Single(i => i.Signal.ID == "AI01").Count);
             }
         }
     }

@@ -60,6 +60,18 @@ namespace oneKeyOK.Tests
             return Form;
         }
 
+        /// <summary>
+        /// Start, points imported, then barriers, relays and PLC as the menu runs them.
+        /// </summary>
+        public MainForm StartWithPlc()
+        {
+            StartWithPoints();
+            Assert.Equal("OK", Form.SafeSelect_Fun());
+            Assert.Equal("OK", Form.RelaySelect_Fun());
+            Assert.Equal("OK", Form.PlcSelect_Fun());
+            return Form;
+        }
+
         public static string DataFile(string strName)
         {
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, strName);
