@@ -228,9 +228,9 @@ namespace oneKeyOK
                 {
                     // The working groups are per rack.
                     PSACItemList.Clear();
-                    // Demand comes from PC_AC24V; the per-signal current comes from C_AC24V in
-                    // GetValueC_Fun.
-                    SelectList_Fun(Cls_Public.PCS_All.PC_AC24V, "AC24V");                    
+                    // Demand comes from the rack's PC_AC24V; the per-signal current comes from
+                    // C_AC24V in GetValueC_Fun.
+                    SelectList_Fun(data.PCS_All.PC_AC24V, "AC24V");                    
                     SelectBest_Fun("AC220V", data.RackID);
                 }
 

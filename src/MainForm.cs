@@ -356,6 +356,54 @@ namespace oneKeyOK
         }
 
         /// <summary>
+        /// 依次执行各步，遇到第一个不是"OK"的结果即停止并返回它
+        /// </summary>
+        static string RunSteps_Fun(params Func<string>[] stepsP)
+        {
+            foreach (Func<string> step in stepsP)
+            {
+                string strR = step();
+                if (strR != "OK") return strR;
+            }
+            return "OK";
+        }
+
+        /// <summary>
+        /// 功耗统计（工程及每个机柜），再选直流电源、交流电源、断路器和插座
+        /// </summary>
+        public string PowerSelect_Fun()
+        {
+            return ShowLog_Fun("电源选型", RunSteps_Fun(
+                new Cls_PowerConsumption().PCSForAll1_Fun,
+                new Cls_PowerConsumption().PCSForAll2_Fun,
+                new Cls_PSDCForSelect().Run,
+                new Cls_PSACForSelect().Run,
+                new Cls_QFForSelect().Run,
+                new Cls_SocketForSelect().Run));
+        }
+
+        /// <summary>
+        /// 生成工程模块文件，再删去未用的通道
+        /// </summary>
+        public string ModuleFile_Fun()
+        {
+            return ShowLog_Fun("生成模块文件", RunSteps_Fun(
+                new Cls_Plc().CreateAllProjectPlc_Fun,
+                new Cls_Safe().CreateAllPorjectSafe_Fun,
+                new Cls_Relay().CreateAllPorjectRelay_Fun,
+                new Cls_PSDC().CreateAllPorjectPSDC_Fun,
+                new Cls_PSAC().CreateAllPorjectPSAC_Fun,
+                new Cls_QF().CreateAllPorjectQF_Fun,
+                new Cls_Socket().CreateAllPorjectSocket_Fun,
+                new Cls_PlcClear().Run,
+                new Cls_FreeChannelHandle().Run,
+                new Cls_SafeClear().Run,
+                new Cls_RelayClear().Run,
+                new Cls_PSDCClear().Run,
+                new Cls_PSACClear().Run));
+        }
+
+        /// <summary>
         /// 工程列表中选中的工程，未选中时为null
         /// </summary>
         Cls_ProjectIndex SelectedProject()
@@ -496,6 +544,8 @@ namespace oneKeyOK
             AddMenuItem(this.menuDesign, "PLC取消分配", DesignStep(PlcOut_Fun));
             AddMenuItem(this.menuDesign, "检查预约模块", DesignStep(ScheduledPlcCheck_Fun));
             AddMenuItem(this.menuDesign, "清空预约模块", DesignStep(ScheduledPlcClear_Fun));
+            AddMenuItem(this.menuDesign, "电源选型", DesignStep(PowerSelect_Fun));
+            AddMenuItem(this.menuDesign, "生成模块文件", DesignStep(ModuleFile_Fun));
             // 
             // splitContainer1
             // 
