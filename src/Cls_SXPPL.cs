@@ -292,10 +292,12 @@ namespace oneKeyOK
             try
             {
                 // The old channel assignments must be cleared first, because only points with an
-                // empty SX_Ch receive a channel below. This call also clears SX, so any drive
-                // types filled in earlier are lost.
-                SXOutPPL_Fun();
+                // empty SX_Ch receive a channel below. SX, the type set by SXSortIntoPPL_Fun, is kept.
                 Cls_Point.GetProPointList_Fun();
+                foreach (Cls_PointInfo C2 in Cls_Public.arrProPointList)
+                {
+                    C2.SX_Ch = "";
+                }
                 GetProSXList_Fun();
 
                 foreach (Cls_ProSXIndex C1 in Cls_Public.arrProSXList)

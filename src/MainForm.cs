@@ -404,6 +404,28 @@ namespace oneKeyOK
         }
 
         /// <summary>
+        /// 信号规则，再生成信号端子排并分配端子
+        /// </summary>
+        public string SXCreate_Fun()
+        {
+            return ShowLog_Fun("生成信号端子排", RunSteps_Fun(
+                new Cls_SigRule().CreateProSigRuleList2_Fun,
+                new Cls_SXPPL().SXSortIntoPPL_Fun,
+                new Cls_SXForCreateAll().Run2,
+                new Cls_SXPPL().SXChIntoPPL_Fun));
+        }
+
+        /// <summary>
+        /// 生成电源端子排
+        /// </summary>
+        public string PXCreate_Fun()
+        {
+            return ShowLog_Fun("生成电源端子排", RunSteps_Fun(
+                new Cls_PXForCreateAll().Run,
+                new Cls_PXClear().Run));
+        }
+
+        /// <summary>
         /// 工程列表中选中的工程，未选中时为null
         /// </summary>
         Cls_ProjectIndex SelectedProject()
@@ -546,6 +568,8 @@ namespace oneKeyOK
             AddMenuItem(this.menuDesign, "清空预约模块", DesignStep(ScheduledPlcClear_Fun));
             AddMenuItem(this.menuDesign, "电源选型", DesignStep(PowerSelect_Fun));
             AddMenuItem(this.menuDesign, "生成模块文件", DesignStep(ModuleFile_Fun));
+            AddMenuItem(this.menuDesign, "生成信号端子排", DesignStep(SXCreate_Fun));
+            AddMenuItem(this.menuDesign, "生成电源端子排", DesignStep(PXCreate_Fun));
             // 
             // splitContainer1
             // 

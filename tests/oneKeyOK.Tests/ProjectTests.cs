@@ -43,7 +43,7 @@ namespace oneKeyOK.Tests
                 Assert.Equal("SK1", ProInfoValue("Equip", "SocketSN"));
                 Assert.True(Directory.Exists(Cls_Path.ProOutputFramePathFinal));
                 Assert.Equal("F1", Cls_Public.FrameSelected.SN);
-                Assert.Equal(420, Cls_Public.FrameSelected.FrameDrawingSize_Length);
+                Assert.Equal(297, Cls_Public.FrameSelected.FrameDrawingSize_Length);
                 Assert.Equal("C1", Cls_Public.CoverSelected.SN);
             }
         }

@@ -72,6 +72,17 @@ namespace oneKeyOK.Tests
             return Form;
         }
 
+        /// <summary>
+        /// Start through PLC, then power and the module drawing files.
+        /// </summary>
+        public MainForm StartWithModuleFiles()
+        {
+            StartWithPlc();
+            Assert.Equal("OK", Form.PowerSelect_Fun());
+            Assert.Equal("OK", Form.ModuleFile_Fun());
+            return Form;
+        }
+
         public static string DataFile(string strName)
         {
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, strName);
