@@ -15,12 +15,14 @@ namespace oneKeyOK
         public LabelUpdateInfo PresentLUI = new LabelUpdateInfo();
         /// <summary>
         /// Loading the project file here means every derived updater reads it on construction,
-        /// before any LabelDef parameter is looked up.
+        /// before any LabelDef parameter is looked up. Read_Fun appends, so the list is emptied
+        /// first and does not grow with every updater.
         /// </summary>
         public Cls_LabelUpdate()
         {
             Cls_Project clsPro = new Cls_Project();
             string strPath = clsPro.GetParaValue_Fun("UserInfo", "Path");
+            Cls_Public.arrCurrentProParaList.Clear();
             clsPro.Read_Fun(strPath + @"\ProInfo.xml");
         }
         /// <summary>

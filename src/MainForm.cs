@@ -426,6 +426,43 @@ namespace oneKeyOK
         }
 
         /// <summary>
+        /// 更新各模块、端子排的标签（位号、信号描述、通道、电源、接地），再输出端子标签清单
+        /// </summary>
+        public string Label_Fun()
+        {
+            //安全栅、直流电源的标签读取不重读工程清单，先读入
+            new Cls_Safe().GetProSafeList_Fun();
+            new Cls_PSDC().GetProPSDCList_Fun();
+            return ShowLog_Fun("更新标签", RunSteps_Fun(
+                new Cls_LabelUpdateForPosID().Run,
+                new Cls_LabelUpdateForSigDesc().Run,
+                new Cls_LabelUpdateForCh().Run,
+                new Cls_LabelUpdateForPower().Run,
+                new Cls_LabelUpdateForPSDC().Run,
+                new Cls_LabelUpdateForPSAC().Run,
+                new Cls_LabelUpdateForQF().Run,
+                new Cls_LabelUpdateForSocket().Run,
+                new Cls_LabelUpdateForGround().Run,
+                new Cls_OutputLabel().Run));
+        }
+
+        /// <summary>
+        /// 点表：单元格清单、单元格图纸及其内容，再生成点表行图纸和行清单
+        /// </summary>
+        public string PointTable_Fun()
+        {
+            Cls_PointTable pointTable1 = new Cls_PointTable();
+            return ShowLog_Fun("生成点表", RunSteps_Fun(
+                pointTable1.CountTableCellLength_Fun,
+                pointTable1.CreateProPointTableCellList_Fun,
+                pointTable1.ProPointTableCellListToFile_Fun,
+                pointTable1.CreateAllPorjectPointTableCell_Fun,
+                new Cls_LabelUpdateForPointTable().Run,
+                pointTable1.CreateAllPorjectPointTableRow_Fun,
+                pointTable1.ProPointTableRowListToFile_Fun));
+        }
+
+        /// <summary>
         /// 工程列表中选中的工程，未选中时为null
         /// </summary>
         Cls_ProjectIndex SelectedProject()
@@ -570,6 +607,8 @@ namespace oneKeyOK
             AddMenuItem(this.menuDesign, "生成模块文件", DesignStep(ModuleFile_Fun));
             AddMenuItem(this.menuDesign, "生成信号端子排", DesignStep(SXCreate_Fun));
             AddMenuItem(this.menuDesign, "生成电源端子排", DesignStep(PXCreate_Fun));
+            AddMenuItem(this.menuDesign, "更新标签", DesignStep(Label_Fun));
+            AddMenuItem(this.menuDesign, "生成点表", DesignStep(PointTable_Fun));
             // 
             // splitContainer1
             // 

@@ -83,6 +83,17 @@ namespace oneKeyOK.Tests
             return Form;
         }
 
+        /// <summary>
+        /// Start through the module files, then the signal and power terminal strips.
+        /// </summary>
+        public MainForm StartWithStrips()
+        {
+            StartWithModuleFiles();
+            Assert.Equal("OK", Form.SXCreate_Fun());
+            Assert.Equal("OK", Form.PXCreate_Fun());
+            return Form;
+        }
+
         public static string DataFile(string strName)
         {
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, strName);
