@@ -110,8 +110,9 @@ namespace oneKeyOK
 
                     // Each region of a PX module is placed as a separate device with the ID
                     // "PosID.RegionID".
-                    foreach (string strRegionIDTmp in arrRegionIDList)
+                    for (int intR = 0; intR < arrRegionIDList.Count; intR++)
                     {
+                        string strRegionIDTmp = (string)arrRegionIDList[intR];
                         string strRow = "";
                         GetRegionDeviceInfo_Fun(strPosFileNameTmp, strRegionIDTmp, CurrentDevice);
                         CurrentDevice.Type = Cls_Public.Type_PX;
@@ -189,7 +190,9 @@ namespace oneKeyOK
                                 { 
                                     if (intGenerateFrameNumber > 0)
                                     {
+                                        // The region is tried again on a new frame.
                                         CurrentFrame.FilePath = "";
+                                        intR--;
                                         break;
                                     }
                                 }
@@ -332,7 +335,7 @@ namespace oneKeyOK
                     string strDeviceType = Cls_Public.Type_PX;
                     string strFrameName = "PX接线图";
                     Cls_PosXY_T cls_PosXY_T = new Cls_PosXY_T();
-                    cls_PosXY_T.Run("0", cls_PosXY_DeviceTmp, strDeviceType, strFrameName, Cls_Public.PosXY_Check_SX);
+                    cls_PosXY_T.Run("0", cls_PosXY_DeviceTmp, strDeviceType, strDeviceType, strFrameName);
                 }
                 #endregion
 

@@ -419,12 +419,12 @@ namespace oneKeyOK
                     if (j == 0)
                     {
                         Cls_PosXY_T PosXY1 = new Cls_PosXY_T();
-                        PosXY1.Run("1", CurrentDevice1, strFlag, strFrameDesc1, "SX");
+                        PosXY1.Run("1", CurrentDevice1, strFlag, strFlag, strFrameDesc1);
                     }
                     else
                     {
                         Cls_PosXY_T PosXY1 = new Cls_PosXY_T();
-                        PosXY1.Run("0", CurrentDevice1, strFlag, strFrameDesc1, "SX");
+                        PosXY1.Run("0", CurrentDevice1, strFlag, strFlag, strFrameDesc1);
                     }
 
                     j = j + 1;

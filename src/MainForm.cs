@@ -356,14 +356,14 @@ namespace oneKeyOK
         }
 
         /// <summary>
-        /// 依次执行各步，遇到第一个不是"OK"的结果即停止并返回它
+        /// 依次执行各步，遇到第一个错误信息即停止并返回它（设备布置图各步成功时返回""）
         /// </summary>
         static string RunSteps_Fun(params Func<string>[] stepsP)
         {
             foreach (Func<string> step in stepsP)
             {
                 string strR = step();
-                if (strR != "OK") return strR;
+                if (strR != "OK" && strR != "") return strR;
             }
             return "OK";
         }
@@ -460,6 +460,44 @@ namespace oneKeyOK
                 new Cls_LabelUpdateForPointTable().Run,
                 pointTable1.CreateAllPorjectPointTableRow_Fun,
                 pointTable1.ProPointTableRowListToFile_Fun));
+        }
+
+        /// <summary>
+        /// 生成各类设备的布置图及布置清单
+        /// </summary>
+        public string DeviceArrange_Fun()
+        {
+            return ShowLog_Fun("生成设备布置图", RunSteps_Fun(
+                new Cls_DeviceArrangeForPlc().Run,
+                new Cls_DeviceArrangeForSafe().Run,
+                new Cls_DeviceArrangeForRelay().Run,
+                new Cls_DeviceArrangeForSX().Run,
+                new Cls_DeviceArrangeForPX().Run,
+                new Cls_DeviceArrangeForPSDC().Run,
+                new Cls_DeviceArrangeForPSAC().Run,
+                new Cls_DeviceArrangeForQF().Run,
+                new Cls_DeviceArrangeForSocket().Run,
+                new Cls_DeviceArrange().ProDeviceArrangeListToFile_Fun));
+        }
+
+        /// <summary>
+        /// 布局：封皮，再把各设备、端子排、点表行、布置图放入图框，排列图框并填写图框信息
+        /// </summary>
+        public string Layout_Fun()
+        {
+            Cls_PosXYForRelay posXYForRelay = new Cls_PosXYForRelay();
+            return ShowLog_Fun("布局", RunSteps_Fun(
+                new Cls_Cover().Run,
+                new Cls_PosXYForPlc().Run,
+                new Cls_PosXYForSafe().Run,
+                posXYForRelay.Run,
+                posXYForRelay.AdditionalHandle_Fun,
+                new Cls_PosXYForSX().Run,
+                new Cls_PosXYForPX().Run2,
+                new Cls_PosXYForPointTable().Run,
+                new Cls_PosXYForDeviceArrange().Run,
+                delegate { return new Cls_PosXYForFrame().Run(Cls_ProjectPara.PosXY_ColumnNumForFrame); },
+                Cls_Public5.ModifySpecialSymbolForFrame_Fun));
         }
 
         /// <summary>
@@ -609,6 +647,8 @@ namespace oneKeyOK
             AddMenuItem(this.menuDesign, "生成电源端子排", DesignStep(PXCreate_Fun));
             AddMenuItem(this.menuDesign, "更新标签", DesignStep(Label_Fun));
             AddMenuItem(this.menuDesign, "生成点表", DesignStep(PointTable_Fun));
+            AddMenuItem(this.menuDesign, "生成设备布置图", DesignStep(DeviceArrange_Fun));
+            AddMenuItem(this.menuDesign, "布局", DesignStep(Layout_Fun));
             // 
             // splitContainer1
             // 

@@ -94,6 +94,18 @@ namespace oneKeyOK.Tests
             return Form;
         }
 
+        /// <summary>
+        /// Start through the strips, then labels, point table and arrangement sheets.
+        /// </summary>
+        public MainForm StartWithArrangement()
+        {
+            StartWithStrips();
+            Assert.Equal("OK", Form.Label_Fun());
+            Assert.Equal("OK", Form.PointTable_Fun());
+            Assert.Equal("OK", Form.DeviceArrange_Fun());
+            return Form;
+        }
+
         public static string DataFile(string strName)
         {
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, strName);
