@@ -388,7 +388,7 @@ namespace oneKeyOK
                         this.ReadXml_Fun(strXmlPathP + "\\" + NextFile.Name, xPos, yPos);
 
                         #region 20120928 输出jpg文件到目录中
-                        string strTargetDir = "C:\\Users\\Administrator\\Desktop\\target";
+                        string strTargetDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "target");
                         if (!Directory.Exists(strTargetDir))
                         {
                             Directory.CreateDirectory(strTargetDir);
@@ -484,7 +484,12 @@ namespace oneKeyOK
                     }
                 }
 
-                objBitmap.Save(strFilePath, ImageFormat.Jpeg);
+                // Saved through a FileStream, so the path is opened the same way as every other
+                // output file (GDI+ does not map backslash paths under Mono).
+                using (FileStream objStream = new FileStream(strFilePath, FileMode.Create))
+                {
+                    objBitmap.Save(objStream, ImageFormat.Jpeg);
+                }
 
             }
             catch (Exception exc)

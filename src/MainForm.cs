@@ -13,6 +13,7 @@ namespace oneKeyOK
         private System.Windows.Forms.ToolStripMenuItem menuProject;
         private System.Windows.Forms.ToolStripMenuItem menuPoint;
         private System.Windows.Forms.ToolStripMenuItem menuDesign;
+        private System.Windows.Forms.ToolStripMenuItem menuOutput;
         private System.Windows.Forms.ListBox lstProject;
         private System.Windows.Forms.TextBox txtLog;
         private System.Windows.Forms.SplitContainer splitContainer1;
@@ -501,6 +502,43 @@ namespace oneKeyOK
         }
 
         /// <summary>
+        /// 输出DXF图纸
+        /// </summary>
+        public string Dxf_Fun()
+        {
+            return ShowLog_Fun("输出DXF", new Cls_ToDxfFrame().FrameOutput_Fun());
+        }
+
+        /// <summary>
+        /// 输出JPG图纸（每个图框一张）
+        /// </summary>
+        public string Jpg_Fun()
+        {
+            return ShowLog_Fun("输出JPG", new Cls_ToJPGFrame().FrameOutput_Fun());
+        }
+
+        /// <summary>
+        /// 输出系统设备清单、点表清单，并把输出目录复制到PathShow
+        /// </summary>
+        public string OutputList_Fun()
+        {
+            return ShowLog_Fun("输出清单", RunSteps_Fun(
+                new Cls_OutputDevice().Run,
+                new Cls_OutputPoint().Run,
+                new Cls_Project().CreateProjectShow_Fun));
+        }
+
+        /// <summary>
+        /// 一键完成：从清除结果到输出清单依次执行，遇错即停
+        /// </summary>
+        public string OneKey_Fun()
+        {
+            return ShowLog_Fun("一键完成", RunSteps_Fun(ClearResult_Fun, SafeSelect_Fun, RelaySelect_Fun, PlcSelect_Fun,
+                PowerSelect_Fun, ModuleFile_Fun, SXCreate_Fun, PXCreate_Fun, Label_Fun, PointTable_Fun,
+                DeviceArrange_Fun, Layout_Fun, Dxf_Fun, Jpg_Fun, OutputList_Fun));
+        }
+
+        /// <summary>
         /// 工程列表中选中的工程，未选中时为null
         /// </summary>
         Cls_ProjectIndex SelectedProject()
@@ -569,6 +607,11 @@ namespace oneKeyOK
             return delegate { if (ProOpened()) stepP(); };
         }
 
+        void MenuPreviewClick(object sender, EventArgs e)
+        {
+            new Frm.AssistFrmDeviceShow2().Show(this);
+        }
+
         void MainFormLoad(object sender, EventArgs e)
         {
             Start_Fun();
@@ -602,6 +645,7 @@ namespace oneKeyOK
             this.menuProject = new System.Windows.Forms.ToolStripMenuItem();
             this.menuPoint = new System.Windows.Forms.ToolStripMenuItem();
             this.menuDesign = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuOutput = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.lstProject = new System.Windows.Forms.ListBox();
             this.txtLog = new System.Windows.Forms.TextBox();
@@ -613,7 +657,7 @@ namespace oneKeyOK
             // 
             // menuStrip1
             // 
-            this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menuProject, this.menuPoint, this.menuDesign });
+            this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menuProject, this.menuPoint, this.menuDesign, this.menuOutput });
             this.menuStrip1.Name = "menuStrip1";
             // 
             // menuProject
@@ -649,6 +693,13 @@ namespace oneKeyOK
             AddMenuItem(this.menuDesign, "生成点表", DesignStep(PointTable_Fun));
             AddMenuItem(this.menuDesign, "生成设备布置图", DesignStep(DeviceArrange_Fun));
             AddMenuItem(this.menuDesign, "布局", DesignStep(Layout_Fun));
+            AddMenuItem(this.menuDesign, "-", null);
+            AddMenuItem(this.menuDesign, "一键完成", DesignStep(OneKey_Fun));
+            this.menuOutput.Text = "输出(&O)";
+            AddMenuItem(this.menuOutput, "DXF图纸", DesignStep(Dxf_Fun));
+            AddMenuItem(this.menuOutput, "JPG图纸", DesignStep(Jpg_Fun));
+            AddMenuItem(this.menuOutput, "设备清单", DesignStep(OutputList_Fun));
+            AddMenuItem(this.menuOutput, "图纸预览", this.MenuPreviewClick);
             // 
             // splitContainer1
             // 

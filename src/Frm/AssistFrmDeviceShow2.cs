@@ -47,8 +47,8 @@ namespace oneKeyOK.Frm
 		void Button1Click(object sender, System.EventArgs e)
 		{
 			int10=int10+1;
-			string strFileP_t="C:\\Users\\Administrator\\Desktop\\1.xml";
-			string strFileDesPath_t="C:\\Users\\Administrator\\Desktop\\1";
+			string strFileP_t=System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory),"1.xml");
+			string strFileDesPath_t=System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory),"1");
 			
 			//获取宽度和高度，设置预处理时的图像宽度和高度；获得后再生成bitmap以读取
 			try
@@ -197,7 +197,7 @@ namespace oneKeyOK.Frm
 			strPath_t=@"E:\20150101自动图纸生成\ProgramAndDocument\oneKeyOK\oneKeyOK\SysFile\PLC\南大傲拓\NA200";
 			strPath_t=@"E:\20150101自动图纸生成\ProgramAndDocument\oneKeyOK\oneKeyOK\SysFile\PLC\英威腾\IVC2";
 			strPath_t=@"E:\20150101自动图纸生成\ProgramAndDocument\oneKeyOK\oneKeyOK\SysFile\PLC\Siemens\S7_1200";
-			strPath_t=@"E:\20150101自动图纸生成\ProgramAndDocument\oneKeyOK\oneKeyOK\SysFile\PLC\汇川\GL10";
+			strPath_t=Cls_Path.SysBasicPath+new Cls_Project().GetParaValue_Fun("Equip","PlcPath");
 			Cls_ToJPG cls=new Cls_ToJPG();
 			cls.ReadXmlFromDir(strPath_t);
 		}
