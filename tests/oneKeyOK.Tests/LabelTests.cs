@@ -9,9 +9,7 @@ namespace oneKeyOK.Tests
     {
         static string Text(string strFile, string strXPath)
         {
-            XmlDocument doc = new XmlDocument();
-            doc.Load(strFile);
-            return doc.SelectSingleNode(strXPath).InnerText;
+            return SysFileCopy.Load(strFile).SelectSingleNode(strXPath).InnerText;
         }
 
         [Fact]

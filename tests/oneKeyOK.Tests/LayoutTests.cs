@@ -8,20 +8,13 @@ namespace oneKeyOK.Tests
 {
     public class LayoutTests
     {
-        static XmlDocument Load(string strFile)
-        {
-            XmlDocument doc = new XmlDocument();
-            doc.Load(strFile);
-            return doc;
-        }
-
         [Fact]
         public void ArrangementWritesSheetsForEveryKindOfDevice()
         {
             using (var sys = new SysFileCopy())
             {
                 sys.StartWithArrangement();
-                XmlNodeList list = Load(Cls_Path.ProDeviceArrangeListPathFinal).SelectNodes("DeviceArrangeList/DeviceArrange");
+                XmlNodeList list = SysFileCopy.Load(Cls_Path.ProDeviceArrangeListPathFinal).SelectNodes("DeviceArrangeList/DeviceArrange");
                 Assert.Equal(new[] { "R1", "R2", "Safe", "Relay", "SX", "PX", "PSDC", "PSAC", "QF", "Socket" },
                     list.Cast<XmlElement>().Select(e => e.GetAttribute("RackOrder")).Distinct());
                 foreach (XmlElement e in list)
@@ -36,7 +29,7 @@ namespace oneKeyOK.Tests
             {
                 MainForm form = sys.StartWithArrangement();
                 Assert.Equal("OK", form.Layout_Fun());
-                XmlNodeList frames = Load(Cls_Path.ProFrameListPathFinal).SelectNodes("FrameList/Frame");
+                XmlNodeList frames = SysFileCopy.Load(Cls_Path.ProFrameListPathFinal).SelectNodes("FrameList/Frame");
                 Assert.Equal("Cover", ((XmlElement)frames[0]).GetAttribute("Type"));
                 List<string> placed = new List<string>();
                 int i = 0;
@@ -45,7 +38,7 @@ namespace oneKeyOK.Tests
                     Assert.Equal((i % 3) * 347, int.Parse(fr.GetAttribute("PosX")));
                     Assert.Equal(-(i / 3) * 260, int.Parse(fr.GetAttribute("PosY")));
                     i++;
-                    XmlDocument doc = Load(Cls_Path.ProOutputFramePathFinal + fr.InnerText + ".xml");
+                    XmlDocument doc = SysFileCopy.Load(Cls_Path.ProOutputFramePathFinal + fr.InnerText + ".xml");
                     Assert.DoesNotContain("#ProName#", doc.OuterXml);
                     var boxes = new List<float[]>();
                     foreach (XmlElement dev in doc.SelectNodes("Module/DeviceList/Device"))
@@ -59,7 +52,7 @@ namespace oneKeyOK.Tests
                         boxes.Add(box);
                     }
                 }
-                Assert.Contains(Cls_ProjectPara.UserInfo_Name, Load(Cls_Path.ProOutputFramePathFinal + "Frame2.xml").OuterXml);
+                Assert.Contains(Cls_ProjectPara.UserInfo_Name, SysFileCopy.Load(Cls_Path.ProOutputFramePathFinal + "Frame2.xml").OuterXml);
                 Assert.Equal(placed.Count, placed.Distinct().Count());
                 foreach (string strID in new[] { "$M$1", "$M$8", "$Safe$1", "$Relay$1", "$QF$2", "$PSDC$2", "$PSAC$1", "$Socket$2", "$SX$6.HatDown", "$PX$5.1", "$PointTableRow$10", "$DeviceArrange$72" })
                     Assert.Contains(strID, placed);

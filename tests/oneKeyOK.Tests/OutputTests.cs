@@ -19,9 +19,7 @@ namespace oneKeyOK.Tests
 
         static int FrameCount()
         {
-            XmlDocument doc = new XmlDocument();
-            doc.Load(Cls_Path.ProFrameListPathFinal);
-            return doc.SelectNodes("FrameList/Frame").Count;
+            return SysFileCopy.Load(Cls_Path.ProFrameListPathFinal).SelectNodes("FrameList/Frame").Count;
         }
 
         /// <summary>

@@ -9,9 +9,7 @@ namespace oneKeyOK.Tests
     {
         static string[] ListOf(string strFile, string strNode, string strAttr)
         {
-            XmlDocument doc = new XmlDocument();
-            doc.Load(strFile);
-            return doc.SelectNodes(strNode).Cast<XmlElement>().Select(e => e.GetAttribute(strAttr)).ToArray();
+            return SysFileCopy.Load(strFile).SelectNodes(strNode).Cast<XmlElement>().Select(e => e.GetAttribute(strAttr)).ToArray();
         }
 
         [Fact]

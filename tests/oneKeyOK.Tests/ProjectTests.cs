@@ -10,9 +10,7 @@ namespace oneKeyOK.Tests
     {
         static string ProInfoValue(string strSort, string strID)
         {
-            XmlDocument doc = new XmlDocument();
-            doc.Load(Cls_ProjectPara.UserInfo_Path + "/ProInfo.xml");
-            return ((XmlElement)doc.SelectSingleNode("ProInfo/Para[@Sort='" + strSort + "' and @ID='" + strID + "']")).GetAttribute("Value");
+            return ((XmlElement)SysFileCopy.Load(Cls_ProjectPara.UserInfo_Path + "/ProInfo.xml").SelectSingleNode("ProInfo/Para[@Sort='" + strSort + "' and @ID='" + strID + "']")).GetAttribute("Value");
         }
 
         [Fact]

@@ -8,13 +8,6 @@ namespace oneKeyOK.Tests
 {
     public class SXTests
     {
-        static XmlDocument Load(string strFile)
-        {
-            XmlDocument doc = new XmlDocument();
-            doc.Load(strFile);
-            return doc;
-        }
-
         [Fact]
         public void SignalRulesAndTerminalStripsGiveEveryPointItsTypeAndChannel()
         {
@@ -22,7 +15,7 @@ namespace oneKeyOK.Tests
             {
                 MainForm form = sys.StartWithModuleFiles();
                 Assert.Equal("OK", form.SXCreate_Fun());
-                XmlDocument rules = Load(Cls_Path.ProSigRuleListPathFinal);
+                XmlDocument rules = SysFileCopy.Load(Cls_Path.ProSigRuleListPathFinal);
                 Cls_Point.GetProPointList_Fun();
                 foreach (Cls_PointInfo p in Cls_Public.arrProPointList)
                 {
@@ -31,9 +24,9 @@ namespace oneKeyOK.Tests
                     Assert.NotEqual("", p.SX_Ch);
                 }
                 Assert.Equal(new[] { "Plc:Safe", "Safe:SX", "SX:Point" }, rules.SelectNodes("ProSRList/Rule[@PointID='LT101']").Cast<XmlElement>().Select(e => e.GetAttribute("Type")));
-                foreach (XmlElement sx in Load(Cls_Path.ProSXListPathFinal).SelectNodes("SXList/SX"))
+                foreach (XmlElement sx in SysFileCopy.Load(Cls_Path.ProSXListPathFinal).SelectNodes("SXList/SX"))
                 {
-                    XmlDocument strip = Load(Cls_Path.ProOutputSXPathFinal + sx.InnerText + ".xml");
+                    XmlDocument strip = SysFileCopy.Load(Cls_Path.ProOutputSXPathFinal + sx.InnerText + ".xml");
                     Assert.Equal(int.Parse(sx.GetAttribute("Num")), strip.SelectNodes("Module/ChannelList/Channel").Count);
                     Assert.Equal(2 * int.Parse(sx.GetAttribute("Num")), strip.SelectNodes("Module/ChannelList/Channel/CT").Count);
                 }
@@ -68,7 +61,7 @@ namespace oneKeyOK.Tests
                 form.PlcSelect_Fun();
                 form.ModuleFile_Fun();
                 Assert.Equal("OK", form.SXCreate_Fun());
-                Assert.Equal(new[] { "2", "1" }, Load(Cls_Path.ProSXListPathFinal).SelectNodes("SXList/SX[@SigID='AI01']").Cast<XmlElement>().Select(e => e.GetAttribute("Num")));
+                Assert.Equal(new[] { "2", "1" }, SysFileCopy.Load(Cls_Path.ProSXListPathFinal).SelectNodes("SXList/SX[@SigID='AI01']").Cast<XmlElement>().Select(e => e.GetAttribute("Num")));
                 Assert.Equal("$SX$2.Ch1", Cls_Point.GetOnePoint_Fun("TT101").SX_Ch);
             }
         }
@@ -81,10 +74,10 @@ namespace oneKeyOK.Tests
                 MainForm form = sys.StartWithModuleFiles();
                 form.SXCreate_Fun();
                 Assert.Equal("OK", form.PXCreate_Fun());
-                XmlNodeList px = Load(Cls_Path.ProPXListPathFinal).SelectNodes("PXList/PX");
+                XmlNodeList px = SysFileCopy.Load(Cls_Path.ProPXListPathFinal).SelectNodes("PXList/PX");
                 Assert.Equal(new[] { "R1:AC220V", "R1:AC24V", "R1:DC24V", "R2:AC220V", "R2:DC24V" }, px.Cast<XmlElement>().Select(e => e.GetAttribute("RackID") + ":" + e.GetAttribute("Signal")));
                 foreach (XmlElement e in px)
-                    Assert.Equal(int.Parse(e.GetAttribute("Num")), Load(Cls_Path.ProOutputPXPathFinal + e.InnerText + ".xml").SelectNodes("Module/ChannelList/Channel").Count);
+                    Assert.Equal(int.Parse(e.GetAttribute("Num")), SysFileCopy.Load(Cls_Path.ProOutputPXPathFinal + e.InnerText + ".xml").SelectNodes("Module/ChannelList/Channel").Count);
             }
         }
     }

@@ -106,6 +106,13 @@ namespace oneKeyOK.Tests
             return Form;
         }
 
+        public static System.Xml.XmlDocument Load(string strFile)
+        {
+            System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+            doc.Load(strFile);
+            return doc;
+        }
+
         public static string DataFile(string strName)
         {
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, strName);
