@@ -301,9 +301,9 @@ namespace oneKeyOK
         /// </summary>
         public string SafeSelect_Fun()
         {
-            string strR = new Cls_SafeForSelect().Run();
-            if (strR == "OK") strR = new Cls_SafePPL().SafeIntoPPL_Fun();
-            return ShowLog_Fun("安全栅选型", strR);
+            return ShowLog_Fun("安全栅选型", RunSteps_Fun(
+                new Cls_SafeForSelect().Run,
+                new Cls_SafePPL().SafeIntoPPL_Fun));
         }
 
         public string SafeOut_Fun()
@@ -316,9 +316,9 @@ namespace oneKeyOK
         /// </summary>
         public string RelaySelect_Fun()
         {
-            string strR = new Cls_RelayForSelect().Run();
-            if (strR == "OK") strR = new Cls_RelayPPL().RelayIntoPPL_Fun();
-            return ShowLog_Fun("继电器选型", strR);
+            return ShowLog_Fun("继电器选型", RunSteps_Fun(
+                new Cls_RelayForSelect().Run,
+                new Cls_RelayPPL().RelayIntoPPL_Fun));
         }
 
         public string RelayOut_Fun()
@@ -331,10 +331,10 @@ namespace oneKeyOK
         /// </summary>
         public string PlcSelect_Fun()
         {
-            string strR = new Cls_PlcPPL().PlcIntoPPL_Fun();
-            if (strR == "OK") strR = new Cls_RackIDToProSafeList().Run();
-            if (strR == "OK") strR = new Cls_RackIDToProRelayList().Run();
-            return ShowLog_Fun("PLC选型", strR);
+            return ShowLog_Fun("PLC选型", RunSteps_Fun(
+                new Cls_PlcPPL().PlcIntoPPL_Fun,
+                new Cls_RackIDToProSafeList().Run,
+                new Cls_RackIDToProRelayList().Run));
         }
 
         public string PlcOut_Fun()
