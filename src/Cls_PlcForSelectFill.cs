@@ -25,7 +25,8 @@ namespace oneKeyOK
         {
             try
             {
-                //1.按信号选模块，与安全栅选型相同的取法
+                //1.按信号选模块，与安全栅选型相同的取法；arrUsedChSum为各已选模块已计入点的通道数
+                ArrayList arrUsedChSum = new ArrayList();
                 foreach (Cls_StatsItemForPoint myStatusItem in Cls_Public.arrStatsForPoint)
                 {
                     if (myStatusItem.Count == 0) { continue; }
@@ -40,6 +41,20 @@ namespace oneKeyOK
                         if (myObj.MatchChSum > 0) { arrPlcListTemp.Add(myObj); }
                     }
                     if (arrPlcListTemp.Count == 0) { continue; }
+                    //先用已选模块上与此信号相符的空闲通道
+                    string[] strarrChosen = strCurrentGroup.Split(',');
+                    for (int i = 0; i < arrUsedChSum.Count; i++)
+                    {
+                        foreach (Cls_PlcInfo myObj in arrPlcListTemp)
+                        {
+                            int intFree = Math.Min(myObj.MatchChSum - (int)arrUsedChSum[i], myStatusItem.Count - myStatusItem.MatchCount);
+                            if (myObj.SN == strarrChosen[i] && intFree > 0)
+                            {
+                                arrUsedChSum[i] = (int)arrUsedChSum[i] + intFree;
+                                myStatusItem.MatchCount = myStatusItem.MatchCount + intFree;
+                            }
+                        }
+                    }
                     int n;
                     int z = 100;
                     int x = 0;
@@ -56,6 +71,7 @@ namespace oneKeyOK
                             if (n == 0) { z = n; x = myObj.MatchChSum; strBestPlc = myObj.SN; }
                         }
                         strCurrentGroup = strCurrentGroup + strBestPlc + ",";
+                        arrUsedChSum.Add(Math.Min(x, myStatusItem.Count - myStatusItem.MatchCount));
                         myStatusItem.MatchCount = myStatusItem.MatchCount + x;
                     }
                 }

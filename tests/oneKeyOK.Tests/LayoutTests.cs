@@ -11,7 +11,7 @@ namespace oneKeyOK.Tests
         [Fact]
         public void ArrangementWritesSheetsForEveryKindOfDevice()
         {
-            using (var sys = new SysFileCopy())
+            using (var sys = new SysFileCopy { ScheduledPlc = "DO8" })
             {
                 sys.StartWithArrangement();
                 XmlNodeList list = SysFileCopy.Load(Cls_Path.ProDeviceArrangeListPathFinal).SelectNodes("DeviceArrangeList/DeviceArrange");
@@ -25,7 +25,7 @@ namespace oneKeyOK.Tests
         [Fact]
         public void LayoutPutsEveryDrawingInExactlyOneFrameWithoutOverlap()
         {
-            using (var sys = new SysFileCopy())
+            using (var sys = new SysFileCopy { ScheduledPlc = "DO8" })
             {
                 MainForm form = sys.StartWithArrangement();
                 Assert.Equal("OK", form.Layout_Fun());

@@ -85,7 +85,7 @@ namespace oneKeyOK.Tests
                 MainForm form = StartWithLayout(sys);
                 Assert.Equal("OK", form.OutputList_Fun());
                 string[] arrCsv = File.ReadAllLines(Cls_Path.ProOutputFilePathFinal + "系统设备清单.csv");
-                Assert.Contains("PLC,通用,PLC,DO8,2", arrCsv);
+                Assert.Contains("PLC,通用,PLC,DO8,1", arrCsv);
                 Assert.Contains("Safe,通用,隔离栅,SF2,1", arrCsv);
                 Assert.True(File.Exists(Path.Combine(sys.Dir, "ProShow", "系统设备清单.csv")));
             }

@@ -15,7 +15,7 @@ namespace oneKeyOK.Tests
         [Fact]
         public void PowerStepWritesTheFourListsWithAModulePerRackWhereTheLoadCallsForOne()
         {
-            using (var sys = new SysFileCopy())
+            using (var sys = new SysFileCopy { ScheduledPlc = "DO8" })
             {
                 MainForm form = sys.StartWithPlc();
                 Assert.Equal("OK", form.PowerSelect_Fun());
@@ -46,7 +46,7 @@ namespace oneKeyOK.Tests
         [Fact]
         public void ModuleFilesAreWrittenPerModuleWithUnusedChannelsRemoved()
         {
-            using (var sys = new SysFileCopy())
+            using (var sys = new SysFileCopy { ScheduledPlc = "DO8" })
             {
                 MainForm form = sys.StartWithPlc();
                 form.PowerSelect_Fun();

@@ -69,7 +69,7 @@ namespace oneKeyOK.Tests
         [Fact]
         public void PowerStripsAreOnePerVoltagePerRack()
         {
-            using (var sys = new SysFileCopy())
+            using (var sys = new SysFileCopy { ScheduledPlc = "DO8" })
             {
                 MainForm form = sys.StartWithModuleFiles();
                 form.SXCreate_Fun();

@@ -51,6 +51,19 @@ namespace oneKeyOK.Tests
         public MainForm Form;
 
         /// <summary>
+        /// Reserved PLC modules that StartWithPlc saves before the PLC step; a reserved DO8 gives
+        /// the ten points a second rack, for the tests of steps that run per rack.
+        /// </summary>
+        public string ScheduledPlc = "";
+
+        public static void SetScheduledPlc(MainForm form, string strValue)
+        {
+            System.Collections.ArrayList arrEdit = new System.Collections.ArrayList();
+            arrEdit.Add(new Cls_ParaInfo { Sort = "ScheduledDevice", ID = "ScheduledPlc", Value = strValue });
+            Assert.Equal("OK", form.SaveProPara_Fun(arrEdit));
+        }
+
+        /// <summary>
         /// Start, a new project, and the ten points of Points.csv imported.
         /// </summary>
         public MainForm StartWithPoints()
@@ -66,6 +79,7 @@ namespace oneKeyOK.Tests
         public MainForm StartWithPlc()
         {
             StartWithPoints();
+            if (ScheduledPlc != "") SetScheduledPlc(Form, ScheduledPlc);
             Assert.Equal("OK", Form.SafeSelect_Fun());
             Assert.Equal("OK", Form.RelaySelect_Fun());
             Assert.Equal("OK", Form.PlcSelect_Fun());
