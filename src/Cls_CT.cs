@@ -74,8 +74,8 @@ namespace oneKeyOK
 		}
 		
 		/// <summary>
-		/// Returns an error text when a sort folder lacks CTList.xml, leaving the modules read so
-		/// far in the list, and that partial list then blocks a later reload.
+		/// Returns an error text when a sort folder lacks CTList.xml, clearing the modules read so
+		/// far so that a later call loads again.
 		/// </summary>
 		public string GetCTInfoList_Fun()
 		{
@@ -97,6 +97,7 @@ namespace oneKeyOK
 					xmlDoc = new XmlDocument();
 					xmlDoc.XmlResolver = null;
 					if (!System.IO.File.Exists(pathSDir)) {
+						Cls_Public.arrCTModuleList.Clear();
 						return "CTList.xml路径错误！";
 					}
 					xmlDoc.Load(pathSDir);
