@@ -116,8 +116,9 @@ namespace oneKeyOK
             string strR = "OK";
             try
             {
-                // The copy result is ignored; a failed copy still lets the frame entry be created.
-                CreateCoverFile_Fun("Cover1");
+                // A failed copy returns its message and no frame entry is created.
+                strR = CreateCoverFile_Fun("Cover1");
+                if (strR != "OK") return strR;
 
                 Cls_Frame ClsFrame1 = new Cls_Frame();
                 ClsFrame1.GetProFrameList_Fun();
