@@ -53,13 +53,12 @@ namespace oneKeyOK
             try
             {
                 string strLastSN = "";
-                // A type is added only when its SN differs from the one just before it. The result
-                // is a list of distinct types only if entries of the same SN sit next to each
-                // other. For the order A,A,B,A the result is "A,B,A", and A then gets two table
-                // rows.
+                // A type is added only when its SN is not already in the result, so the result is
+                // a list of distinct types wherever entries of the same SN sit. For the order
+                // A,A,B,A the result is "A,B", and A gets one table row.
                 foreach (Cls_ProQFIndex curRelayIndex in Cls_Public.arrProQFModuleList)
                 {
-                    if (strLastSN != curRelayIndex.SN)
+                    if (Array.IndexOf(strRet.Split(','), curRelayIndex.SN) < 0)
                     {
                         if (strRet == "")
                         {
