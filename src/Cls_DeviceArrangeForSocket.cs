@@ -54,9 +54,8 @@ namespace oneKeyOK
                 string tempSn = "";
                 foreach (Cls_ProSocketIndex zProSocketIndex in Cls_Public.arrProSocketModuleList)
                 {
-                    // Only consecutive repeats are dropped. An SN that reappears later is listed
-                    // again and gets a duplicate table row.
-                    if (tempSn != zProSocketIndex.SN)
+                    // Each SN is listed once, at its first appearance in the project list.
+                    if (Array.IndexOf(getSort.Split(new Char[] { ',' }), zProSocketIndex.SN) < 0)
                     {
                         if (getSort == "")
                         {
