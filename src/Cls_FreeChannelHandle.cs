@@ -47,18 +47,20 @@ namespace oneKeyOK
                     
                     }
                     nodeFreechannellist = docPlc.SelectNodes("Module/FreeChannelHandleList/FreeChannelHandle");
-                    foreach (XmlElement xmlFreechannelEle in nodeFreechannellist)
+                    ArrayList arrFreeChannel = new ArrayList();
+                    foreach (XmlNode xmlFreeNode in nodeFreechannellist) arrFreeChannel.Add(xmlFreeNode);
+                    foreach (XmlElement xmlFreechannelEle in arrFreeChannel)
                     {
                         foreach (String strO in arrTempOrder)
                         {
                             stroder = xmlFreechannelEle.GetAttribute("Order");
                             if (stroder == strO)
                             {
-                                // The element is removed while its own node list is being
-                                // enumerated. The inner loop keeps comparing the detached element,
-                                // and the file is saved again for every match.
+                                // The element is removed from a copied list of the nodes, and the
+                                // file is saved for every removed element.
                                 xmlFreechannelEle.ParentNode.RemoveChild(xmlFreechannelEle);
                                 docPlc.Save(strPlcXMLPath);
+                                break;
                             }
                         }
 
