@@ -66,6 +66,8 @@ namespace oneKeyOK
                         PresentLUI.LabelContent2_Sub1 = "";
                         PresentLUI.LabelContent2_Sub2 = "";
                         PresentLUI.LabelContent2_Sub3 = "";
+                        PresentLUI.Info1 = "";
+                        PresentLUI.Info2 = "";
                         PresentLUI.SRItem = str;
                         SplitItem_Fun( str);
                         
@@ -193,10 +195,14 @@ namespace oneKeyOK
                         }
                         // The third comma part of each content is replaced with the far end's
                         // reference; the first two parts are kept.
+                        if (string.IsNullOrEmpty(PresentLUI.Info1) || string.IsNullOrEmpty(PresentLUI.Info2))
+                        {
+                            continue;
+                        }
                         SplitLabelContent_Fun();
                         // SX and PX ends get the other end's tag alone, while other ends get
-                        // position and tag, for example "K1.13". If a second-end type matched none
-                        // of the branches, Info2 still holds the previous item's value.
+                        // position and tag, for example "K1.13". An item whose end type matched
+                        // none of the branches is skipped above.
                         if ((PresentLUI.Info1 == "SX" || PresentLUI.Info1 == "PX") &&
                              (PresentLUI.Info2 == "SX" || PresentLUI.Info2 == "PX"))//SX<-->PX
                         {
