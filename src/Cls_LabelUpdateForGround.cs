@@ -22,9 +22,8 @@ namespace oneKeyOK
                     
                     if (ls.SigItem.Contains("GND") && ls.Side=="Left")
                     {
-                        // The content must have at least two comma parts, or indexing throws and
-                        // the remaining labels are not processed or saved.
-                        if (ls.LabelContent.Split(',').Length > 0)
+                        // Content with fewer than two comma parts is left as it is.
+                        if (ls.LabelContent.Split(',').Length > 1)
                         {
                             string[] DArr = ls.LabelContent.Split(',');
                             ls.LabelContent = DArr[0] + "," + DArr[1] + "," + "GND";
