@@ -66,7 +66,7 @@ namespace oneKeyOK
 							string labelContent2 = cls_LabelForPX.LabelContent;
 							char[] separator3 = separator;
 							array2 = labelContent2.Split(separator3);
-							if (array.Length > 0)
+							if (array.Length > 1)
 							{
 								// The module label keeps two fields and gets the terminal Tag as
 								// its third. A module matching several terminals ends with the Tag
@@ -74,7 +74,7 @@ namespace oneKeyOK
 								cls_LabelForPSAC.LabelContent = array[0] + "," + array[1] + "," + cls_LabelForPX.Tag;
 								cls_LabelForPSAC.LabelContent = this.strRelace_Fun(cls_LabelForPSAC.LabelContent);
 							}
-							if (array2.Length > 0 && cls_LabelForPX.Flag != "YES")
+							if (array2.Length > 1 && cls_LabelForPX.Flag != "YES")
 							{
 								cls_LabelForPX.Flag = "YES";
 								// The terminal side names the module as PosID.Tag. Flag keeps the
