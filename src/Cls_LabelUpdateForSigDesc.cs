@@ -25,9 +25,9 @@ namespace oneKeyOK
 				string text = xmlElement.InnerText;
 				string[] array = text.Split(new char[] { ',' });
 				string text2 = "";
-				// Only labels with more than two comma fields get a new text. Any other label is
+				// Only labels with at least two comma fields get a new text. Any other label is
 				// emptied.
-				if (array.Length > 2)
+				if (array.Length >= 2)
 				{
 					// Commas in the description become dots so the description stays one field.
 					// For example, "DI:Pump,run" is stored as "A,B,DI:Pump.run".
