@@ -33,7 +33,7 @@ namespace oneKeyOK
                     // siblings.
                     XmlNodeList nodeList = doc.SelectNodes("Module/Power/Channel");
 
-                    foreach (XmlElement node in nodeList)//XmlElement可以调用GetAttribute方法，XmlNode不行
+                    foreach (XmlElement node in nodeList.Cast<XmlElement>().ToList())//XmlElement可以调用GetAttribute方法，XmlNode不行
                     {
                         //读取节点中的数据
                         string strOrder=node.GetAttribute("Order");
