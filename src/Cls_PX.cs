@@ -600,6 +600,7 @@ namespace oneKeyOK
                 oPowerInfo.Signal = signalP;
                 oPowerInfo.Num = numP;
                 oPowerInfo.PosID = innerTextP;
+                oPowerInfo.RackID = rackIDP;
 
                 Cls_Public.arrProPXList.Add(oPowerInfo);
 
