@@ -1,5 +1,6 @@
 using System.Xml;
 using System;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace oneKeyOK
@@ -44,7 +45,7 @@ namespace oneKeyOK
 
                         XmlNodeList xmlNodeList_One = xmlCT.SelectNodes("RightLabel");
 
-                        foreach (XmlElement item_One in xmlNodeList_One)
+                        foreach (XmlElement item_One in xmlNodeList_One.Cast<XmlElement>().ToList())
                         {
                             string strPowerInfo = item_One.InnerText;
 
@@ -55,7 +56,7 @@ namespace oneKeyOK
                             {
                                 XmlNodeList xmlNodeList_Two = xmlCT.SelectNodes("RightLine");
 
-                                foreach (XmlElement item_Two in xmlNodeList_Two)
+                                foreach (XmlElement item_Two in xmlNodeList_Two.Cast<XmlElement>().ToList())
                                 {
                                     item_Two.ParentNode.RemoveChild(item_Two);
                                     xmlDoc.Save(strTemplateFilePath);
