@@ -172,10 +172,17 @@ namespace oneKeyOK
         {
             string strCurrPath = Directory.GetCurrentDirectory();
             // This expects the current directory to contain "oneKeyOK". If it does not, index is
-            // -1 and Substring throws. For example, "D:\work\oneKeyOK\bin\Debug" gives
+            // -1 and an error result is returned. For example, "D:\work\oneKeyOK\bin\Debug" gives
             // "D:\work\oneKeyOK\SysFile", using the last occurrence.
-            int index = strCurrPath.LastIndexOf("oneKeyOK");
-            Cls_Path.SysBasicPath = strCurrPath.Substring(0, index) + "oneKeyOK\\SysFile";
+            try
+            {
+                int index = strCurrPath.LastIndexOf("oneKeyOK");
+                Cls_Path.SysBasicPath = strCurrPath.Substring(0, index) + "oneKeyOK\\SysFile";
+            }
+            catch (Exception myerr)
+            {
+                return Cls_Public2.ExceptionHandle_Fun(myerr);
+            }
             return "OK";
         }
 
