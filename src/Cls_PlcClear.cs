@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using System.IO;
 using System.Xml;
+using System.Linq;
 
 
 namespace oneKeyOK
@@ -42,7 +43,7 @@ namespace oneKeyOK
                     XmlElement tempEle = myDoc.DocumentElement;
 
                     XmlNodeList Ele1 = myDoc.SelectNodes("Module/ChannelList/Channel");
-                    foreach (XmlElement Ele11 in Ele1)
+                    foreach (XmlElement Ele11 in Ele1.Cast<XmlElement>().ToList())
                     {
                         string strOrder = Ele11.GetAttribute("Order");
                         string strSort = Ele11.GetAttribute("Sort");
@@ -98,7 +99,7 @@ namespace oneKeyOK
                     foreach (XmlElement Ele21 in Ele2)
                     {
                         XmlNodeList Ele3 = Ele21.SelectNodes("Item");
-                        foreach (XmlElement Ele31 in Ele3)
+                        foreach (XmlElement Ele31 in Ele3.Cast<XmlElement>().ToList())
                         {
                             string PosID = C1.PosID;
                             string strScope = Ele31.Attributes["Scope"].Value;
