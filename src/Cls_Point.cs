@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Xml;
 using System.Collections;
+using System.Security;
 
 namespace oneKeyOK
 {
@@ -178,21 +179,21 @@ namespace oneKeyOK
                 //写入字段内容
                 foreach (Cls_PointInfo ClsPara in arrPara)
                 {
-                    // Values are joined in without XML escaping, so a quote, < or & inside any
-                    // field makes the output file fail to load later.
-                    str = "<Point Sort=\"" + ClsPara.SignalInfo.Sort;
-                    str = str + "\" SigDesc=\"" + ClsPara.SignalInfo.Desc;
-                    str = str + "\" ID=\"" + ClsPara.ID;
-                    str = str + "\" InitSigID=\"" + ClsPara.InitSigID;
-                    str = str + "\" LastSigID=\"" + ClsPara.LastSigID;
-                    str = str + "\" Type=\"" + ClsPara.Type;
-                    str = str + "\" SX=\"" + ClsPara.SX;
-                    str = str + "\" Name=\"" + ClsPara.Name;
-                    str = str + "\" SX_Ch=\"" + ClsPara.SX_Ch;
-                    str = str + "\" Safe_Ch=\"" + ClsPara.Safe_Ch;
-                    str = str + "\" Relay_Ch=\"" + ClsPara.Relay_Ch;
-                    str = str + "\" Plc_Ch=\"" + ClsPara.Plc_Ch;
-                    str = str + "\" RackID=\"" + ClsPara.RackID + "\">";
+                    // Values are XML-escaped before being joined in, so a quote, < or & inside
+                    // any field is kept as data.
+                    str = "<Point Sort=\"" + SecurityElement.Escape(ClsPara.SignalInfo.Sort);
+                    str = str + "\" SigDesc=\"" + SecurityElement.Escape(ClsPara.SignalInfo.Desc);
+                    str = str + "\" ID=\"" + SecurityElement.Escape(ClsPara.ID);
+                    str = str + "\" InitSigID=\"" + SecurityElement.Escape(ClsPara.InitSigID);
+                    str = str + "\" LastSigID=\"" + SecurityElement.Escape(ClsPara.LastSigID);
+                    str = str + "\" Type=\"" + SecurityElement.Escape(ClsPara.Type);
+                    str = str + "\" SX=\"" + SecurityElement.Escape(ClsPara.SX);
+                    str = str + "\" Name=\"" + SecurityElement.Escape(ClsPara.Name);
+                    str = str + "\" SX_Ch=\"" + SecurityElement.Escape(ClsPara.SX_Ch);
+                    str = str + "\" Safe_Ch=\"" + SecurityElement.Escape(ClsPara.Safe_Ch);
+                    str = str + "\" Relay_Ch=\"" + SecurityElement.Escape(ClsPara.Relay_Ch);
+                    str = str + "\" Plc_Ch=\"" + SecurityElement.Escape(ClsPara.Plc_Ch);
+                    str = str + "\" RackID=\"" + SecurityElement.Escape(ClsPara.RackID) + "\">";
                     arr.Add(str);
 
                     str = "</Point>";
