@@ -70,8 +70,8 @@ namespace oneKeyOK
                     if (Convert.ToSingle(strarrValue[3]) < rn)
                         rn = Convert.ToSingle(strarrValue[3]);
                 }
-                ClsDevice.BodyDiv.X1 = ln;
-                ClsDevice.BodyDiv.Y1 = rn;
+                ClsDevice.BodyDiv.X1 = Math.Min(l, ln);
+                ClsDevice.BodyDiv.Y1 = Math.Min(r, rn);
 
                 XmlNodeList XmlNL_BorderRight = XmlDoc.SelectNodes("//BorderRight");
                 float rl = 0;
@@ -109,8 +109,8 @@ namespace oneKeyOK
                     if (Convert.ToSingle(strarrValue[3]) > rrn)
                         rrn = Convert.ToSingle(strarrValue[3]);
                 }
-                ClsDevice.BodyDiv.X2 = lrn;
-                ClsDevice.BodyDiv.Y2 = rrn;
+                ClsDevice.BodyDiv.X2 = Math.Max(rl, lrn);
+                ClsDevice.BodyDiv.Y2 = Math.Max(rr, rrn);
 
                 // Length and Width are taken before the shift below. That shift changes only
                 // ProtectDiv, so these body sizes stay valid.
