@@ -29,12 +29,17 @@ namespace oneKeyOK
                 float fSpaceY1 = Convert.ToSingle(Project.GetParaValue_Fun("PosXY", "SpaceYForFrameOut"));
                 int intCountRow = 0;
                 int intCountColumn = 0;
+                float fCurX = fPosX1;
+                float fCurY = fPosY1;
+                float fRowMaxWidth = 0;
                 foreach (Cls_ProFrameIndex ClsDevice in Cls_Public.arrProFrameList)
                 {
-                    // Uses each frame's own Length. For example, StartX 0, Length 400 and gap 50
-                    // put column 2 at 900.
-                    ClsDevice.PosX = (fPosX1 + ((ClsDevice.Length + fSpaceX1) * Convert.ToSingle(intCountColumn))).ToString();
-                    ClsDevice.PosY = (fPosY1 - ((ClsDevice.Width + fSpaceY1) * Convert.ToSingle(intCountRow))).ToString();
+                    // Adds up the Length of the earlier frames in the row. For example, StartX 0,
+                    // Length 400 and gap 50 put column 2 at 900.
+                    ClsDevice.PosX = fCurX.ToString();
+                    ClsDevice.PosY = fCurY.ToString();
+                    fCurX += Convert.ToSingle(ClsDevice.Length) + fSpaceX1;
+                    fRowMaxWidth = Math.Max(fRowMaxWidth, Convert.ToSingle(ClsDevice.Width));
                     intCountColumn++;
                     // A column count of zero or less still starts a new row after every frame,
                     // because the counter is already 1 when compared.
@@ -42,6 +47,9 @@ namespace oneKeyOK
                     {
                         intCountRow++;
                         intCountColumn = 0;
+                        fCurX = fPosX1;
+                        fCurY -= fRowMaxWidth + fSpaceY1;
+                        fRowMaxWidth = 0;
                     }
                 }
                 string strFile1 = Cls_Path.ProFrameListPathFinal;
