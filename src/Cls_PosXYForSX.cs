@@ -91,12 +91,13 @@ namespace oneKeyOK
 
                             // Moving to a new column needs a gap of at least one protect-area
                             // length from the last column, so areas cannot overlap in x.
-                            if (xy1.X1 != 0 && x != xy1.X1 && (x - xy1.X1) < CurrentDevice.ProtectDiv.Length) continue;
+                            if (xy1.X1 != 0 && x != xy1.X1 && (x - xy1.X1) < CurrentDevice.ProtectDiv.Length && x < Convert.ToInt32(CurrentFrame.Length)) continue;
 
                             // Scans top to bottom in 0.2 steps; float accumulation can make the
                             // last y slightly off zero or skip it.
                             for (float y = CurrentFrame.Width; y >= 0; y = y - (float)0.2)
                             {
+                                if (xy1.X1 != 0 && x != xy1.X1 && (x - xy1.X1) < CurrentDevice.ProtectDiv.Length) break;
                                 // In the current column only positions below the last device are
                                 // tried, and at least one protect-area width lower.
                                 if (x == xy1.X1 && y > xy1.Y1) continue;
@@ -272,10 +273,11 @@ namespace oneKeyOK
                         if (xy1.X1 == 0 && x < PosXY_SpaceXForFrameIn) continue;
                         if (x < PosXY_SpaceXForFrameIn) continue;
 
-                        if (xy1.X1 != 0 && x != xy1.X1 && (x - xy1.X1) < CurrentDevice.ProtectDiv.Length) continue;
+                        if (xy1.X1 != 0 && x != xy1.X1 && (x - xy1.X1) < CurrentDevice.ProtectDiv.Length && x < Convert.ToInt32(CurrentFrame.Length)) continue;
 
                         for (float y = CurrentFrame.Width; y >= 0; y = y - (float)0.2)
                         {
+                            if (xy1.X1 != 0 && x != xy1.X1 && (x - xy1.X1) < CurrentDevice.ProtectDiv.Length) break;
                             if (x == xy1.X1 && y > xy1.Y1) continue;
                             if (x == xy1.X1 && xy1.Y1 - y < CurrentDevice.ProtectDiv.Width) continue;
 
