@@ -166,7 +166,7 @@ namespace oneKeyOK
                 {
                     // The fallback passes "SX" as device type rather than strDeviceType, so the
                     // search on the new frame runs as SX.
-                    NewPos_Fun(Device1, strFrameType, strFrameDesc,"SX");
+                    strReturnValue = NewPos_Fun(Device1, strFrameType, strFrameDesc,"SX");
                     return strReturnValue;
                 }
 
@@ -186,8 +186,7 @@ namespace oneKeyOK
                 string strPos = Search_Fun(strDeviceType, CurrentFrame, Device1);
                 if (strPos == "NoPos")
                 {
-                    NewPos_Fun(Device1, strFrameType, strFrameDesc, "SX");
-                    return "OK";
+                    return NewPos_Fun(Device1, strFrameType, strFrameDesc, "SX");
                 }
 
                 string[] arrD;
@@ -217,11 +216,11 @@ namespace oneKeyOK
             {
                 if (strFlag == "0")
                 {
-                    OldPos_Fun(Device1, strFrameType, strFrameDesc, strDeviceType);
+                    strReturnValue = OldPos_Fun(Device1, strFrameType, strFrameDesc, strDeviceType);
                 }
                 if (strFlag == "1")
                 {
-                    NewPos_Fun(Device1, strFrameType, strFrameDesc, strDeviceType);
+                    strReturnValue = NewPos_Fun(Device1, strFrameType, strFrameDesc, strDeviceType);
                 }
 
             }
