@@ -147,7 +147,7 @@ namespace oneKeyOK
                 Frame1.GetProFrameList_Fun();
                 if (Cls_Public.arrProFrameList.Count == 0)
                 {
-                    NewPos_Fun(strDeviceFile,
+                    strReturnValue = NewPos_Fun(strDeviceFile,
                         strDeviceType, strDevicePosID,
                         strFrameType, strFrameDesc);
                     return strReturnValue;
@@ -172,8 +172,7 @@ namespace oneKeyOK
                 string strPos = Search_Fun(strDeviceType, CurrentFrame, CurrentDevice);
                 if (strPos == "NoPos")
                 {
-                    NewPos_Fun(strDeviceFile, strDeviceType, strDevicePosID, strFrameType, strFrameDesc);
-                    return "OK";
+                    return NewPos_Fun(strDeviceFile, strDeviceType, strDevicePosID, strFrameType, strFrameDesc);
                 }
 
                 string[] arrD;
@@ -202,11 +201,11 @@ namespace oneKeyOK
             {
                 if (strFlag == "0")
                 {
-                    OldPos_Fun(strDeviceFile, strDeviceType, strDevicePosID, strFrameType, strFrameDesc);
+                    strReturnValue = OldPos_Fun(strDeviceFile, strDeviceType, strDevicePosID, strFrameType, strFrameDesc);
                 }
                 if (strFlag == "1")
                 {
-                    NewPos_Fun(strDeviceFile, strDeviceType, strDevicePosID, strFrameType, strFrameDesc);
+                    strReturnValue = NewPos_Fun(strDeviceFile, strDeviceType, strDevicePosID, strFrameType, strFrameDesc);
                 }
 
             }
