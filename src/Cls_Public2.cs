@@ -573,7 +573,11 @@ namespace oneKeyOK
                 {
                     {
                         String str4 = strFromPath + "\\" + dir[j].ToString();
-                        CopyFolder(str4, strToPath + "\\" + str2);
+                        String strR = CopyFolder(str4, strToPath + "\\" + str2);
+                        if (strR != dir[j].Name)
+                        {
+                            return strR;
+                        }
                     }
                 }
 
