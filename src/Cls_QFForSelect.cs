@@ -28,9 +28,8 @@ namespace oneKeyOK
                 {
 
                     string strQFSelected = "";
-                    // A margin of 100000 or more is never selected, even when it covers the
-                    // demand.
-                    float minPSurplus = 100000;
+                    // Any margin that covers the demand can be selected.
+                    float minPSurplus = float.MaxValue;
                     float PSurplus = 0;
                     int num = 0;
 
