@@ -218,8 +218,7 @@ namespace oneKeyOK
                     string strFile = Cls_Path.SysBasicPath + strPlcPath + item.SN + ".xml";
 
                     // The path always has ".xml" on the end here, so this test never fires. A
-                    // missing file stops the whole loop, leaving the systems read so far in the
-                    // shared list.
+                    // missing file stops the whole loop and empties the shared list.
                     if (strFile == "")
                     {
                         return strFile + "路径为空！";
@@ -228,6 +227,7 @@ namespace oneKeyOK
                     XmlDocument xmlTest = new XmlDocument();
                     if (!File.Exists(strFile))
                     {
+                        Cls_Public.arrRackSysInfoList.Clear();
                         return strFile + "路径错误！";
                     }
 
@@ -236,10 +236,18 @@ namespace oneKeyOK
                     ClsRackSysInfo.SN = item.SN;
 
                     //加载机架号、位置号
-                    GetRackListFromRackSysFile_Fun(strFile, ClsRackSysInfo);
+                    string strResult = GetRackListFromRackSysFile_Fun(strFile, ClsRackSysInfo);
 
                     //加载约束
-                    GetConstraintListFromRackSysFile_Fun(strFile, ClsRackSysInfo);
+                    if (strResult == "OK")
+                    {
+                        strResult = GetConstraintListFromRackSysFile_Fun(strFile, ClsRackSysInfo);
+                    }
+                    if (strResult != "OK")
+                    {
+                        Cls_Public.arrRackSysInfoList.Clear();
+                        return strResult;
+                    }
 
                     Cls_Public.arrRackSysInfoList.Add(ClsRackSysInfo);
                 }
