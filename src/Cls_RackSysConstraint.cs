@@ -546,8 +546,8 @@ namespace oneKeyOK
         /// </returns>
         public string Run(Cls_RackSysInfo RackSysInfoPara)
         {
-            // Runs every listed constraint and returns "1" if any of them fails. Only a result of
-            // exactly "1" counts, so a check that returns an error text is treated as passed.
+            // Runs every listed constraint and returns "1" if any of them fails. Any result other
+            // than "2" counts as a failure, so a check that returns an error text also fails.
             // Sorts that match none of Fun1 to Fun8 are skipped.
             string result = "2";
             try
@@ -557,7 +557,7 @@ namespace oneKeyOK
                     if (item.Sort == "Fun1")
                     {
                         string result2 = Constraint_1_Fun(RackSysInfoPara);
-                        if (result2 == "1")
+                        if (result2 != "2")
                         {
                             result = "1";
                         }
@@ -565,7 +565,7 @@ namespace oneKeyOK
                     if (item.Sort == "Fun2")
                     {
                         string result2 = Constraint_2_Fun(RackSysInfoPara);
-                        if (result2 == "1")
+                        if (result2 != "2")
                         {
                             result = "1";
                         }
@@ -573,7 +573,7 @@ namespace oneKeyOK
                     if (item.Sort == "Fun3")
                     {
                         string result2 = Constraint_3_Fun(RackSysInfoPara, item.Para);
-                        if (result2 == "1")
+                        if (result2 != "2")
                         {
                             result = "1";
                         }
@@ -581,7 +581,7 @@ namespace oneKeyOK
                     if (item.Sort == "Fun4")
                     {
                         string result2 = Constraint_4_Fun(RackSysInfoPara, item.Para);
-                        if (result2 == "1")
+                        if (result2 != "2")
                         {
                             result = "1";
                         }
@@ -589,7 +589,7 @@ namespace oneKeyOK
                     if (item.Sort == "Fun5")
                     {
                         string result2 = Constraint_5_Fun(RackSysInfoPara, item.Para);
-                        if (result2 == "1")
+                        if (result2 != "2")
                         {
                             result = "1";
                         }
@@ -597,7 +597,7 @@ namespace oneKeyOK
                     if (item.Sort == "Fun6")
                     {
                         string result2 = Constraint_6_Fun(RackSysInfoPara, item.Para);
-                        if (result2 == "1")
+                        if (result2 != "2")
                         {
                             result = "1";
                         }
@@ -605,7 +605,7 @@ namespace oneKeyOK
                     if (item.Sort == "Fun7")
                     {
                         string result2 = Constraint_7_Fun(RackSysInfoPara, item.Para);
-                        if (result2 == "1")
+                        if (result2 != "2")
                         {
                             result = "1";
                         }
@@ -614,7 +614,7 @@ namespace oneKeyOK
                     if (item.Sort == "Fun8")
                     {
                         string result2 = Constraint_8_Fun(RackSysInfoPara, item.Para);
-                        if (result2 == "1")
+                        if (result2 != "2")
                         {
                             result = "1";
                         }
