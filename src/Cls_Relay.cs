@@ -743,14 +743,16 @@ namespace oneKeyOK
                 {
                     if (myStatusItem.Signal.Signal != "Relay") { continue; }
 
+                    strBestRelay = "";
+
                     foreach (Cls_RelayInfo myRelayItem in Cls_Public.arrRelayModuleList)
                     {
                         // The first catalogue module with matching Power is used; catalogue order
                         // decides the choice.
                         if (myRelayItem.Power == myStatusItem.Signal.Power) 
                         {
-                            // strBestRelay is not reset per item, so an item with no match reuses
-                            // the module picked for an earlier item.
+                            // strBestRelay is reset per item, so an item with no match is
+                            // skipped.
                             strBestRelay = myRelayItem.SN;
                             break;
                         }
