@@ -11,7 +11,7 @@ namespace oneKeyOK
     {
         /// <summary>
         /// Every XML line Run2 or Run3 builds is appended here, then written out in this order. The
-        /// list belongs to the instance and nothing here empties it.
+        /// list belongs to the instance and Run2 and Run3 empty it before building.
         /// </summary>
         public System.Collections.ArrayList arrXmlTextList = new System.Collections.ArrayList();
 
@@ -113,6 +113,7 @@ namespace oneKeyOK
 
             try
             {
+                arrXmlTextList.Clear();
                 // The closing tags added near the end must mirror these three openings. Keep them
                 // paired when adding blocks.
                 arrXmlTextList.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
@@ -246,6 +247,7 @@ namespace oneKeyOK
 
             try
             {
+                arrXmlTextList.Clear();
                 arrXmlTextList.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
                 arrXmlTextList.Add("<Module>");
                 arrXmlTextList.Add("<Shape>");
