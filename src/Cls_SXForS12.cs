@@ -10,8 +10,8 @@ namespace oneKeyOK
     public class Cls_SXForS12 : Cls_SX
     {
         /// <summary>
-        /// Every XML line Run2 or Run3 builds is appended here and written in this order. Nothing
-        /// here empties it between calls.
+        /// Every XML line Run2 or Run3 builds is appended here and written in this order. Run2 and
+        /// Run3 empty it before building.
         /// </summary>
         public System.Collections.ArrayList arrXmlTextList = new System.Collections.ArrayList();
 
@@ -105,6 +105,7 @@ namespace oneKeyOK
 
             try
             {
+                arrXmlTextList.Clear();
                 arrXmlTextList.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
                 arrXmlTextList.Add("<Module>");
                 arrXmlTextList.Add("<Shape>");
@@ -236,6 +237,7 @@ namespace oneKeyOK
 
             try
             {
+                arrXmlTextList.Clear();
                 arrXmlTextList.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
                 arrXmlTextList.Add("<Module>");
                 arrXmlTextList.Add("<Shape>");
