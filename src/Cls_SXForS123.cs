@@ -6,9 +6,8 @@ namespace oneKeyOK
     public class Cls_SXForS123 : Cls_SX
     {
         /// <summary>
-        /// Holds the text lines for Run2 and Run3. Nothing here clears it, so a second call on the
-        /// same instance appends after the lines of the first call, and all of them are written to
-        /// the file.
+        /// Holds the text lines for Run2 and Run3. Both clear it before building, so each file
+        /// holds only the lines of its own call.
         /// </summary>
         public ArrayList arrXmlTextList = new ArrayList();
 
@@ -109,6 +108,7 @@ namespace oneKeyOK
             try
             {
                 //新建sx
+                arrXmlTextList.Clear();
                 arrXmlTextList.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
                 // The opening tags here must be matched by the closing tags written at the end.
                 // The lines are plain strings, so nothing else checks that they balance.
@@ -252,6 +252,7 @@ namespace oneKeyOK
             try
             {
                 //新建sx
+                arrXmlTextList.Clear();
                 arrXmlTextList.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
                 arrXmlTextList.Add("<Module>");
                 arrXmlTextList.Add("<Shape>");
