@@ -12,8 +12,8 @@ namespace oneKeyOK
     public class Cls_SXForS123_PX : Cls_SX
     {
         /// <summary>
-        /// Never cleared here. Repeated Run2 or Run3 calls on one instance keep adding to the
-        /// earlier lines.
+        /// Cleared at the start of Run2 and Run3, so after a call it holds only the lines built by
+        /// that call.
         /// </summary>
         public ArrayList arrXmlTextList = new ArrayList();
 
@@ -180,6 +180,7 @@ namespace oneKeyOK
             try
             {
                 //新建sx
+                arrXmlTextList.Clear();
                 arrXmlTextList.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
                 arrXmlTextList.Add("<Module>");
                 arrXmlTextList.Add("<Shape>");
@@ -326,6 +327,7 @@ namespace oneKeyOK
             try
             {
                 //新建sx
+                arrXmlTextList.Clear();
                 arrXmlTextList.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
                 arrXmlTextList.Add("<Module>");
                 arrXmlTextList.Add("<Shape>");
