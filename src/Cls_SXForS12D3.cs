@@ -9,8 +9,8 @@ namespace oneKeyOK
     public class Cls_SXForS12D3 : Cls_SX
     {
         /// <summary>
-        /// Lines accumulate here across calls and are never cleared, so a second Run3 on the same
-        /// instance writes the earlier document again ahead of the new one.
+        /// Lines of the current document are collected here; Run3 clears the list at the start
+        /// of each call.
         /// </summary>
         public System.Collections.ArrayList arrXmlTextList = new System.Collections.ArrayList();
 
@@ -26,6 +26,7 @@ namespace oneKeyOK
             try
             {
                 // 获取XML公共文本
+                arrXmlTextList.Clear();
                 arrXmlTextList.Add(@"<?xml version=""1.0"" encoding=""utf-8""?>");
                 arrXmlTextList.Add("<Module>");
                 arrXmlTextList.Add("<Shape>");
