@@ -9,8 +9,8 @@ namespace oneKeyOK
     public class Cls_SXForS12D34 : Cls_SX
     {
         /// <summary>
-        /// Shared by Run2 and Run3 and never cleared. Calling either one twice, or both, on the
-        /// same instance repeats the earlier lines in the new file.
+        /// Shared by Run2 and Run3 and cleared at the start of each call, so every file holds
+        /// only the lines of that call.
         /// </summary>
         public System.Collections.ArrayList arrXmlTextList = new System.Collections.ArrayList();
 
@@ -93,6 +93,7 @@ namespace oneKeyOK
         {
             float rY = 0, rIBC = 0, rICA = 0, rIN = 0;
             string strT = "";
+            arrXmlTextList.Clear();
 
             try
             {
@@ -219,6 +220,7 @@ namespace oneKeyOK
             float rY = 0, rIBC = 0, rICA = 0, rIN = 0;
             string strT3 = "", regionIDT, strDescribeT, strXmlT, signalT, orderT;
             float terminalXT;
+            arrXmlTextList.Clear();
 
             try
             {
