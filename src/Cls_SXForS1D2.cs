@@ -86,6 +86,7 @@ namespace oneKeyOK
             string strTemp="";
             try
             {
+                arrXmlTextList.Clear();
                 arrXmlTextList.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
                 arrXmlTextList.Add("<Module>");
 
@@ -199,6 +200,7 @@ namespace oneKeyOK
 
             try
             {
+                arrXmlTextList.Clear();
                 arrXmlTextList.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
                 arrXmlTextList.Add("<Module>");
 
