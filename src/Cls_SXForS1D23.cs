@@ -91,6 +91,7 @@ namespace oneKeyOK
             string strTemp = "";
             try
             {
+                arrXmlTextList.Clear();
                 arrXmlTextList.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
                 arrXmlTextList.Add("<Module>");
 
@@ -213,6 +214,7 @@ namespace oneKeyOK
             float fltTemp6 = 0;
             try
             {
+                arrXmlTextList.Clear();
                 arrXmlTextList.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
                 arrXmlTextList.Add("<Module>");
 
