@@ -13,8 +13,8 @@ namespace oneKeyOK
     {
 
         /// <summary>
-        /// Accumulates the XML lines for one file. It is never cleared, so running Run or Run3
-        /// twice on the same instance writes the first file's lines again ahead of the second's.
+        /// Accumulates the XML lines for one file. It is cleared at the start of Run and Run3,
+        /// so each call writes only its own lines.
         /// </summary>
         public ArrayList arrXmlTextList = new ArrayList();
 
@@ -32,6 +32,7 @@ namespace oneKeyOK
         /// </summary>
         public string Run(string strFileP, string prefixP, int intChannelNum, string typeP, string signalP, string signalP1, string signalP2, string signalP3)
         {
+            arrXmlTextList.Clear();
             float axisQiDong = 0;
             float axisHeZha = 0;
             float axisFenZha = 0;
@@ -184,6 +185,7 @@ namespace oneKeyOK
         /// </summary>
         public string Run3(string strFileP, string prefixP, int intChannelNum, string typeP, string signalP, string signalP1, string signalP2, string signalP3)
         {
+            arrXmlTextList.Clear();
             float axisQiDong = 0;
             float axisHeZha = 0;
             float axisFenZha = 0;
