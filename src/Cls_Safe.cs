@@ -49,8 +49,8 @@ namespace oneKeyOK
 
                     int n;
                     // z holds the best remainder found so far: points left after a candidate's
-                    // channels. The start value of 100 lets the first positive remainder win.
-                    int z = 100;
+                    // channels. The start value of int.MaxValue lets the first positive remainder win.
+                    int z = int.MaxValue;
                     int x = 0;
 
 
