@@ -2,6 +2,7 @@ using System;
 using System.Xml;
 using System.Collections;
 using System.IO;
+using System.Security;
 
 namespace oneKeyOK
 {
@@ -409,20 +410,20 @@ namespace oneKeyOK
                 arrTemp.Add("<ProSRList>");
                 foreach (Cls_ProSRInfo newTemp in arrPara)
                 {
-                    // Values are joined into the markup without escaping. A quote, "<" or "&" in
-                    // an ID or item makes the file fail to load in GetProSigRuleList_Fun.
-                    strTemp = "<Rule PointID=\"" + newTemp.ProPoint_ID;
+                    // Values are escaped before being joined into the markup, so a quote, "<"
+                    // or "&" in an ID or item still loads in GetProSigRuleList_Fun.
+                    strTemp = "<Rule PointID=\"" + SecurityElement.Escape(newTemp.ProPoint_ID);
                     // Only this writer emits RackID, which GetProSigRuleList_Fun reads back.
-                    strTemp = strTemp + "\" RackID=\"" + newTemp.RackID;
-                    strTemp = strTemp + "\" Sort=\"" + newTemp.Sort;
-                    strTemp = strTemp + "\" Type=\"" + newTemp.Type;
-                    strTemp = strTemp + "\" InitSigID=\"" + newTemp.ProPoint_InitSigID;
-                    strTemp = strTemp + "\" LastSigID=\"" + newTemp.ProPoint_LastSigID + "\">";
+                    strTemp = strTemp + "\" RackID=\"" + SecurityElement.Escape(newTemp.RackID);
+                    strTemp = strTemp + "\" Sort=\"" + SecurityElement.Escape(newTemp.Sort);
+                    strTemp = strTemp + "\" Type=\"" + SecurityElement.Escape(newTemp.Type);
+                    strTemp = strTemp + "\" InitSigID=\"" + SecurityElement.Escape(newTemp.ProPoint_InitSigID);
+                    strTemp = strTemp + "\" LastSigID=\"" + SecurityElement.Escape(newTemp.ProPoint_LastSigID) + "\">";
                     arrTemp.Add(strTemp);
 
                     foreach (String newTemp2 in newTemp.ItemList)
                     {
-                        arrTemp.Add("<Item>" + newTemp2 + "</Item>");
+                        arrTemp.Add("<Item>" + SecurityElement.Escape(newTemp2) + "</Item>");
                     }
 
                     strTemp = "</Rule>";
