@@ -415,6 +415,10 @@ namespace oneKeyOK
         public string JPGInfoToFile_Fun(string strFileName)
         {
             string strOuput = "";
+            Bitmap objBitmap = null;
+            Graphics objGraphics = null;
+            Brush objBrush = null;
+            Pen objPen = null;
 
             try
             {
@@ -431,16 +435,16 @@ namespace oneKeyOK
                 int intHeight = 2400;           //画布的高度，每10代表1m
 
                 // Canvas size must match the 2400 used for flipping Y in the label handlers.
-                Bitmap objBitmap = new Bitmap(intWidth, intHeight);
-                Graphics objGraphics = Graphics.FromImage(objBitmap);
+                objBitmap = new Bitmap(intWidth, intHeight);
+                objGraphics = Graphics.FromImage(objBitmap);
                 objGraphics.Clear(Color.White);
                 objGraphics.SmoothingMode = SmoothingMode.HighQuality; //使绘图质量最高，即消除锯齿
                 objGraphics.CompositingQuality = CompositingQuality.HighQuality;
                 objGraphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
                 objGraphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
 
-                Brush objBrush = new SolidBrush(Color.Red);
-                Pen objPen = new Pen(Color.Black);
+                objBrush = new SolidBrush(Color.Red);
+                objPen = new Pen(Color.Black);
                 string[] dataArray;
                 string[] separator1 = new string[] { "," };
 
@@ -467,8 +471,10 @@ namespace oneKeyOK
                         // Font size in points is the text size field times 10.
                         Single textWidth = (Convert.ToSingle(dataArray[4]) * 10);
 
-                        System.Drawing.Font font1 = new System.Drawing.Font("Arial ", textWidth);
-                        objGraphics.DrawString(strText, font1, objBrush, fltX1, fltY1);
+                        using (System.Drawing.Font font1 = new System.Drawing.Font("Arial ", textWidth))
+                        {
+                            objGraphics.DrawString(strText, font1, objBrush, fltX1, fltY1);
+                        }
                     }
 
                     if (dataArray[0] == "Circle")
@@ -495,6 +501,13 @@ namespace oneKeyOK
             catch (Exception exc)
             {
                 return (Cls_Public2.ExceptionHandle_Fun(exc));
+            }
+            finally
+            {
+                if (objPen != null) objPen.Dispose();
+                if (objBrush != null) objBrush.Dispose();
+                if (objGraphics != null) objGraphics.Dispose();
+                if (objBitmap != null) objBitmap.Dispose();
             }
             return (strOuput);
         }
