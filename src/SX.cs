@@ -13,8 +13,8 @@ namespace oneKeyOK
     public class Cls_SXForD123 : Cls_SX
     {
         /// <summary>
-        /// Entries stay in this list across calls on the same instance, and Run2 and Run3 write out
-        /// every entry it holds, not only the ones the current call added.
+        /// Run2 and Run3 empty this list at the start of each call, then write out every entry it
+        /// holds, so only the entries added by the current call reach the file.
         /// </summary>
         public ArrayList arrXmlTextList = new ArrayList();
 
@@ -116,6 +116,7 @@ namespace oneKeyOK
                     // The tags are added as separate entries in document order. Each opening tag
                     // must be matched by a closing entry later on, or the written file will not
                     // nest correctly.
+                    arrXmlTextList.Clear();
                     arrXmlTextList.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
                     arrXmlTextList.Add("<Module>");
                     arrXmlTextList.Add("<Shape>");
@@ -270,6 +271,7 @@ namespace oneKeyOK
 
                 // This section follows the same ordering rules as Run2. Each opening tag needs its
                 // closing entry later in the list.
+                arrXmlTextList.Clear();
                 arrXmlTextList.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
                 arrXmlTextList.Add("<Module>");
                 arrXmlTextList.Add("<Shape>");
@@ -503,6 +505,7 @@ namespace oneKeyOK
             string strShapeP = ""; //新增的行头
             try
             {
+                arrXmlTextList.Clear();
                 arrXmlTextList.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
                 arrXmlTextList.Add("<Module>");
                 arrXmlTextList.Add("<Shape>");
@@ -648,6 +651,7 @@ namespace oneKeyOK
             try
             {
 
+                arrXmlTextList.Clear();
                 arrXmlTextList.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
                 arrXmlTextList.Add("<Module>");
                 arrXmlTextList.Add("<Shape>");
