@@ -204,6 +204,7 @@ namespace oneKeyOK
                 }
                 string strHead = GetDxfFormatInfoFromArr_Fun("Head");
                 string[] arrHead = strHead.Split(',');
+                arrAdditionalOutputList.Clear();
                 for (int i = 0; i <= arrHead.Length - 1; i++)
                 {
                     // Header and table lines are collected in memory so they go out in one write
@@ -221,8 +222,8 @@ namespace oneKeyOK
                 arrAdditionalOutputList.Add("2");
                 arrAdditionalOutputList.Add("ENTITIES");
                 Cls_ToCSV.Write4_Fun(filePath, arrAdditionalOutputList);               
-                // Entity blocks are written as they are; nothing here turns "IDPara" into a
-                // handle, unlike the line-by-line version.
+                // Write3_Fun turns each "IDPara" in the entity blocks into a hex handle, as the
+                // line-by-line version does.
                 Cls_ToCSV.Write3_Fun(filePath, arrDxfOutputList);
                 // Cleared so the closing lines are written by themselves. The header is also gone,
                 // so a second call rebuilds it.
@@ -637,14 +638,12 @@ namespace oneKeyOK
                 {
                     if (fInfo.Extension == ".xml")
                     {
-                        // Modules are laid out on a grid 150 wide and 100 high. A file that
-                        // arrives when the column reaches 11 is skipped while the row wraps, so
-                        // one file per row is not drawn.
+                        // Modules are laid out on a grid 150 wide and 100 high, ten per row.
                         if (xPos < 10)
                         {
                             this.ReadXml_Fun(strXmlPathP + fInfo.Name, xPos * 150, yPos * 100);                           
                         }
-                        if (xPos > 10)
+                        if (xPos >= 9)
                         {
                             xPos = 0;
                             yPos++;
