@@ -84,7 +84,7 @@ namespace oneKeyOK
                 string str0 = ClsProject.GetParaValue_Fun("Equip", "SafePath");
                 // No separator is inserted, so SafePath must end with one. For example, base +
                 // "Safe\" + "AB12" + ".xml".
-                string strXmlFile = Cls_Path.SysBasicPath + str0+ SafePara.SN+ ".xml";
+                string strXmlFile = Cls_Path.SysBasicPath + str0+ SafePara.File+ ".xml";
 
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.XmlResolver = null;
@@ -670,7 +670,10 @@ namespace oneKeyOK
 
                      XmlNodeList ChannelList = doc.SelectNodes("Module/ChannelList/Channel");
 
-                     foreach (XmlElement xE in ChannelList)
+                     List<XmlElement> ChannelItems = new List<XmlElement>();
+                     foreach (XmlElement xC in ChannelList) ChannelItems.Add(xC);
+
+                     foreach (XmlElement xE in ChannelItems)
                      {
                          string s1 = xE.GetAttribute("Order");
                          string s2 = xE.GetAttribute("Sort");
