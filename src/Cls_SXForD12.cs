@@ -79,8 +79,8 @@ namespace oneKeyOK
 
         /// <summary>
         /// Builds the whole file as lines in arrXmlTextList and writes them at the end. The list is
-        /// an instance field that is never cleared, so a second call on the same instance writes
-        /// the earlier lines again. Callers create a new instance for each file.
+        /// an instance field, cleared at the start of Run2 and Run3. Callers create a new instance
+        /// for each file.
         /// </summary>
         public string Run2(string strFileP, string prefixP, int intChannelNum, string sortP, string signalP, string signalP1, string signalP2)
         {
@@ -90,6 +90,7 @@ namespace oneKeyOK
             try
             {
                 //********-XmlText区-开始-*********/
+                arrXmlTextList.Clear();
                 arrXmlTextList.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
                 arrXmlTextList.Add("<Module>");
                 arrXmlTextList.Add("<Shape>");
@@ -204,6 +205,7 @@ namespace oneKeyOK
             try
             {
                 //********-XmlText区-开始-*********/
+                arrXmlTextList.Clear();
                 arrXmlTextList.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
                 arrXmlTextList.Add("<Module>");
                 arrXmlTextList.Add("<Shape>");
