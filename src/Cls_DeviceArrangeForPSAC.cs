@@ -41,8 +41,8 @@ namespace oneKeyOK
             return result;
         }
         /// <summary>
-        /// Builds a comma-separated list of SNs with consecutive repeats removed. Example: A, A, B,
-        /// A gives "A,B,A". A type is listed only once only if the list is grouped by SN.
+        /// Builds a comma-separated list of SNs, each listed once at its first appearance.
+        /// Example: A, A, B, A gives "A,B".
         /// </summary>
         public string GetPSACSort_Fun()
         {
@@ -54,7 +54,7 @@ namespace oneKeyOK
 
                 foreach (Cls_ProPSACIndex Item in Cls_Public.arrProPSACModuleList)
                 {
-                    if (strTemp != Item.SN)
+                    if (Array.IndexOf(strPSTypeID.Split(','), Item.SN) < 0)
                     {
                         if (strPSTypeID == "")
                         {

@@ -64,7 +64,7 @@ namespace oneKeyOK
                 string strID = "";
                 foreach (Cls_ProPSDCIndex Cls1 in Cls_Public.arrProPSDCModuleList)
                 {
-                    if (strID != Cls1.SN)
+                    if (Array.IndexOf(strReNET.Split(','), Cls1.SN) < 0)
                     {
                         if (strReNET == "")
                         {

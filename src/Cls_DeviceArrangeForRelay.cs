@@ -50,11 +50,10 @@ namespace oneKeyOK
             try
             {
                 string strLastSN = "";
-                // Only adjacent duplicates are collapsed. The list must be grouped by SN, or one
-                // type will produce several table rows.
+                // Each SN is listed once, at its first appearance, so each type gets one table row.
                 foreach (Cls_ProRelayIndex curRelayIndex in Cls_Public.arrProRelayModuleList)
                 {
-                    if (strLastSN != curRelayIndex.SN)
+                    if (Array.IndexOf(strRet.Split(','), curRelayIndex.SN) < 0)
                     {
                         if (strRet == "")
                         {

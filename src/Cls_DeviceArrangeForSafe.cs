@@ -60,10 +60,9 @@ namespace oneKeyOK
                 string tempSn = "";
                 foreach (Cls_ProSafeIndex zProSafeIndex in Cls_Public.arrProSafeModuleList)
                 {
-                    // Only repeats that follow each other are dropped. The same SN appearing again
-                    // after a different one is listed twice, and the info table then gets two rows
-                    // with the same full count.
-                    if (tempSn != zProSafeIndex.SN)
+                    // Each SN is listed once, at its first appearance, so the info table gets one
+                    // row per SN.
+                    if (Array.IndexOf(getSort.Split(','), zProSafeIndex.SN) < 0)
                     {
                         if (getSort == "")
                         {
@@ -260,8 +259,7 @@ namespace oneKeyOK
 
                 for (int i = 0; i <= arrSafeSort.Length - 1; i++)
                 {
-                    // The count covers every occurrence of the SN in the project list, not only
-                    // the adjacent run that produced this entry.
+                    // The count covers every occurrence of the SN in the project list.
                     tempNum = 0;
                     foreach (Cls_ProSafeIndex zProSafeIndex in Cls_Public.arrProSafeModuleList)
                     {
