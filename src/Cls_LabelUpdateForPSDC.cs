@@ -62,14 +62,13 @@ namespace oneKeyOK
 							string labelContent2 = cls_LabelForPX.LabelContent;
 							char[] separator3 = separator;
 							array2 = labelContent2.Split(separator3);
-							if (array.Length > 0)
+							if (array.Length > 1)
 							{
-								// Needs at least two comma fields, otherwise array[1] throws and
-								// the whole step returns the error with nothing saved.
+								// A label with fewer than two comma fields is left as it is.
 								cls_LabelForPSDC.LabelContent = array[0] + "," + array[1] + "," + cls_LabelForPX.Tag;
 								cls_LabelForPSDC.LabelContent = this.strRelace_Fun(cls_LabelForPSDC.LabelContent);
 							}
-							if (array2.Length > 0 && cls_LabelForPX.Flag != "YES")
+							if (array2.Length > 1 && cls_LabelForPX.Flag != "YES")
 							{
 								cls_LabelForPX.Flag = "YES";
 								// Flag "YES" marks the terminal as claimed, so later modules

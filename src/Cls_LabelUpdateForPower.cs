@@ -45,17 +45,15 @@ namespace oneKeyOK
 							string labelContent2 = cls_LabelForPX.LabelContent;
 							char[] separator3 = separator;
 							array2 = labelContent2.Split(separator3);
-							if (array.Length > 0)
+							if (array.Length > 1)
 							{
-								// This needs at least two fields, because array[1] throws on a
-								// label without a comma. The throw aborts the whole run before
-								// anything is written.
+								// A label with fewer than two comma fields is left as it is.
 								cls_LabelForPlc.LabelContent = array[0] + "," + array[1] + "," + cls_LabelForPX.Tag;
 								cls_LabelForPlc.LabelContent = this.strRelace_Fun(cls_LabelForPlc.LabelContent);
 							}
 							// Flag "YES" lets a terminal take only its first matching module.
 							// Later matches still overwrite the module side.
-							if (array2.Length > 0 && cls_LabelForPX.Flag != "YES")
+							if (array2.Length > 1 && cls_LabelForPX.Flag != "YES")
 							{
 								cls_LabelForPX.Flag = "YES";
 								cls_LabelForPX.LabelContent = array2[0] + "," + array2[1] + "," + cls_LabelForPlc.PosID + "." + cls_LabelForPlc.Tag;
@@ -77,12 +75,12 @@ namespace oneKeyOK
 							string labelContent4 = cls_LabelForPX2.LabelContent;
 							char[] separator5 = separator;
 							array2 = labelContent4.Split(separator5);
-							if (array.Length > 0)
+							if (array.Length > 1)
 							{
 								cls_LabelForSafe.LabelContent = array[0] + "," + array[1] + "," + cls_LabelForPX2.Tag;
 								cls_LabelForSafe.LabelContent = this.strRelace_Fun(cls_LabelForSafe.LabelContent);
 							}
-							if (array2.Length > 0 && cls_LabelForPX2.Flag != "YES")
+							if (array2.Length > 1 && cls_LabelForPX2.Flag != "YES")
 							{
 								cls_LabelForPX2.Flag = "YES";
 								cls_LabelForPX2.LabelContent = array2[0] + "," + array2[1] + "," + cls_LabelForSafe.PosID + "." + cls_LabelForSafe.Tag;

@@ -47,14 +47,14 @@ namespace oneKeyOK
 								string labelContent2 = cls_LabelForQF.LabelContent;
 								char[] separator3 = separator;
 								array2 = labelContent2.Split(separator3);
-								if (array.Length > 0)
+								if (array.Length > 1)
 								{
 									cls_LabelForPX.LabelContent = array[0] + "," + array[1] + "," + cls_LabelForQF.PosID + "." + cls_LabelForQF.Tag;
 									cls_LabelForPX.LabelContent = this.strRelace_Fun(cls_LabelForPX.LabelContent);
 								}
 								// A breaker keeps the Tag of the first terminal that matched it. A
 								// terminal matched by several breakers keeps the last one.
-								if (array2.Length > 0 && cls_LabelForQF.Flag != "YES")
+								if (array2.Length > 1 && cls_LabelForQF.Flag != "YES")
 								{
 									cls_LabelForQF.Flag = "YES";
 									cls_LabelForQF.LabelContent = array2[0] + "," + array2[1] + "," + cls_LabelForPX.Tag;

@@ -57,14 +57,13 @@ namespace oneKeyOK
 							string labelContent2 = cls_LabelForPX.LabelContent;
 							char[] separator3 = separator;
 							array2 = labelContent2.Split(separator3);
-							if (array.Length > 0)
+							if (array.Length > 1)
 							{
-								// Both labels must already hold at least two comma fields.
-								// Otherwise array[1] throws and no file from this step is written.
+								// A label with fewer than two comma fields is left as it is.
 								cls_LabelForSocket.LabelContent = array[0] + "," + array[1] + "," + cls_LabelForPX.Tag;
 								cls_LabelForSocket.LabelContent = this.strRelace_Fun(cls_LabelForSocket.LabelContent);
 							}
-							if (array2.Length > 0 && cls_LabelForPX.Flag != "YES")
+							if (array2.Length > 1 && cls_LabelForPX.Flag != "YES")
 							{
 								cls_LabelForPX.Flag = "YES";
 								cls_LabelForPX.LabelContent = array2[0] + "," + array2[1] + "," + cls_LabelForSocket.PosID + "." + cls_LabelForSocket.Tag;
