@@ -56,7 +56,7 @@ namespace oneKeyOK
                         }
                     }
                     int n;
-                    int z = 100;
+                    int z = int.MaxValue;
                     int x = 0;
                     while (myStatusItem.Count > myStatusItem.MatchCount)
                     {
