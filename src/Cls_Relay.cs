@@ -106,7 +106,7 @@ namespace oneKeyOK
         }
 
         /// <summary>
-        /// Reads the Data entries of one module file, named by SN, and appends them to DataList.
+        /// Reads the Data entries of one module file, named by File, and appends them to DataList.
         /// Calling it twice on the same object doubles the list.
         /// </summary>
         public string GetDataForRelay_Fun(Cls_RelayInfo RelayPara)
@@ -118,7 +118,7 @@ namespace oneKeyOK
 
                 // The path is a plain concatenation, so the RelayPath parameter must end with a
                 // separator.
-                string strFile = Cls_Path.SysBasicPath + strEquipPath + RelayPara.SN + ".xml";
+                string strFile = Cls_Path.SysBasicPath + strEquipPath + RelayPara.File + ".xml";
 
 
                 XmlDocument myXmlDoc = new XmlDocument();
@@ -153,8 +153,6 @@ namespace oneKeyOK
                 Cls_Project ProPara = new Cls_Project();
                 string strEquipPath = ProPara.GetParaValue_Fun("Equip","RelayPath");
 
-                // This reads the file named by File, not by SN as GetDataForRelay_Fun does; the
-                // two differ whenever a catalogue entry points SN and File at different names.
                 string strFile = Cls_Path.SysBasicPath + strEquipPath + RelayPara.File + ".xml";
 
 
