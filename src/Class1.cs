@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Xml;
 using System.Collections;
+using System.Security;
 namespace oneKeyOK
 {
     /// <summary>
@@ -787,7 +788,7 @@ namespace oneKeyOK
                         fLength1 = fLength + 0.3f;
                         strLength = fLength.ToString();
                         strWidth = Cls1.Width;
-                        strStringList = Cls1.Point_Content;
+                        strStringList = SecurityElement.Escape(Cls1.Point_Content);
                         strStringList1 = Cls1.Point_ID;
                         //--------------------
                         arrList.Add("<Line>0.0,0.0,0.0," + strWidth + "</Line>");
