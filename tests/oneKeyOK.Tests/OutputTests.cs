@@ -97,8 +97,12 @@ namespace oneKeyOK.Tests
             using (var sys = new SysFileCopy())
             {
                 MainForm form = sys.StartWithPoints();
+                string strName = "回水<温度>&\"压力\"";
+                form.AddPoint_Fun("TT102", strName, "AI", "4-20mA");
                 Assert.Equal("OK", form.OneKey_Fun());
+                Assert.Equal(strName, Cls_Point.GetOnePoint_Fun("TT102").Name);
                 Assert.Contains("LINE", ParseDxf(Cls_Path.ProOutputFilePathFinal + "接线图纸CAD格式.dxf"));
+                Assert.Contains(new Cls_ToDxf().StringToUnicode(strName), File.ReadAllText(Cls_Path.ProOutputFilePathFinal + "接线图纸CAD格式.dxf"));
                 Assert.Equal(FrameCount(), Directory.GetFiles(Cls_Path.ProOutputFilePathFinal, "*.jpg").Length);
                 foreach (string strCsv in new[] { "点表清单.csv", "系统设备清单.csv", "接线端子标签清单.csv" })
                     Assert.True(File.Exists(Cls_Path.ProOutputFilePathFinal + strCsv), strCsv);
