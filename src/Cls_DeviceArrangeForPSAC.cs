@@ -50,8 +50,6 @@ namespace oneKeyOK
 
             try
             {
-                string strTemp = "";
-
                 foreach (Cls_ProPSACIndex Item in Cls_Public.arrProPSACModuleList)
                 {
                     if (Array.IndexOf(strPSTypeID.Split(','), Item.SN) < 0)
@@ -64,8 +62,6 @@ namespace oneKeyOK
                         {
                             strPSTypeID = strPSTypeID + "," + Item.SN;
                         }
-
-                        strTemp = Item.SN;
                     }
                 }
             }

@@ -61,7 +61,6 @@ namespace oneKeyOK
             string strReNET = "";
             try
             {
-                string strID = "";
                 foreach (Cls_ProPSDCIndex Cls1 in Cls_Public.arrProPSDCModuleList)
                 {
                     if (Array.IndexOf(strReNET.Split(','), Cls1.SN) < 0)
@@ -74,7 +73,6 @@ namespace oneKeyOK
                         {
                             strReNET = strReNET + "," + Cls1.SN;
                         }
-                        strID = Cls1.SN;
                     }
                 }
             }

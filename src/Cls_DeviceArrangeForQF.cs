@@ -52,7 +52,6 @@ namespace oneKeyOK
 
             try
             {
-                string strLastSN = "";
                 // A type is added only when its SN is not already in the result, so the result is
                 // a list of distinct types wherever entries of the same SN sit. For the order
                 // A,A,B,A the result is "A,B", and A gets one table row.
@@ -68,8 +67,6 @@ namespace oneKeyOK
                         {
                             strRet += "," + curRelayIndex.SN;
                         }
-                        
-                        strLastSN = curRelayIndex.SN;
                     }
                 }
             }

@@ -49,7 +49,6 @@ namespace oneKeyOK
 
             try
             {
-                string strLastSN = "";
                 // Each SN is listed once, at its first appearance, so each type gets one table row.
                 foreach (Cls_ProRelayIndex curRelayIndex in Cls_Public.arrProRelayModuleList)
                 {
@@ -63,8 +62,6 @@ namespace oneKeyOK
                         {
                             strRet += "," + curRelayIndex.SN;
                         }
-
-                        strLastSN = curRelayIndex.SN;
                     }
                 }
             }

@@ -57,7 +57,6 @@ namespace oneKeyOK
             string getSort = "";
             try
             {
-                string tempSn = "";
                 foreach (Cls_ProSafeIndex zProSafeIndex in Cls_Public.arrProSafeModuleList)
                 {
                     // Each SN is listed once, at its first appearance, so the info table gets one
@@ -72,7 +71,6 @@ namespace oneKeyOK
                         {
                             getSort += "," + zProSafeIndex.SN;
                         }
-                        tempSn = zProSafeIndex.SN;
                     }
                 }
             }

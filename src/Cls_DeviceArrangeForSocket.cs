@@ -51,7 +51,6 @@ namespace oneKeyOK
             string getSort = "";
             try
             {
-                string tempSn = "";
                 foreach (Cls_ProSocketIndex zProSocketIndex in Cls_Public.arrProSocketModuleList)
                 {
                     // Each SN is listed once, at its first appearance in the project list.
@@ -65,7 +64,6 @@ namespace oneKeyOK
                         {
                             getSort += "," + zProSocketIndex.SN;
                         }
-                        tempSn = zProSocketIndex.SN;
                     }
                 }
             }
