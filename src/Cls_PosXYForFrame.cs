@@ -27,7 +27,6 @@ namespace oneKeyOK
                 float fPosY1 = Convert.ToSingle(Project.GetParaValue_Fun("PosXY", "StartY"));
                 float fSpaceX1 = Convert.ToSingle(Project.GetParaValue_Fun("PosXY", "SpaceXForFrameOut"));
                 float fSpaceY1 = Convert.ToSingle(Project.GetParaValue_Fun("PosXY", "SpaceYForFrameOut"));
-                int intCountRow = 0;
                 int intCountColumn = 0;
                 float fCurX = fPosX1;
                 float fCurY = fPosY1;
@@ -45,7 +44,6 @@ namespace oneKeyOK
                     // because the counter is already 1 when compared.
                     if (intCountColumn >= intColumnNumForFrameP)
                     {
-                        intCountRow++;
                         intCountColumn = 0;
                         fCurX = fPosX1;
                         fCurY -= fRowMaxWidth + fSpaceY1;
