@@ -54,7 +54,7 @@ namespace oneKeyOK
                 foreach (Cls_ProSocketIndex zProSocketIndex in Cls_Public.arrProSocketModuleList)
                 {
                     // Each SN is listed once, at its first appearance in the project list.
-                    if (Array.IndexOf(getSort.Split(new Char[] { ',' }), zProSocketIndex.SN) < 0)
+                    if (Array.IndexOf(getSort.Split(','), zProSocketIndex.SN) < 0)
                     {
                         if (getSort == "")
                         {

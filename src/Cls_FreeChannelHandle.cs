@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Linq;
 using System.Collections;
 using System.Windows.Forms;
 
@@ -47,9 +48,7 @@ namespace oneKeyOK
                     
                     }
                     nodeFreechannellist = docPlc.SelectNodes("Module/FreeChannelHandleList/FreeChannelHandle");
-                    ArrayList arrFreeChannel = new ArrayList();
-                    foreach (XmlNode xmlFreeNode in nodeFreechannellist) arrFreeChannel.Add(xmlFreeNode);
-                    foreach (XmlElement xmlFreechannelEle in arrFreeChannel)
+                    foreach (XmlElement xmlFreechannelEle in nodeFreechannellist.Cast<XmlElement>().ToList())
                     {
                         foreach (String strO in arrTempOrder)
                         {

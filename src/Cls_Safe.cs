@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using System.IO;
@@ -670,10 +671,7 @@ namespace oneKeyOK
 
                      XmlNodeList ChannelList = doc.SelectNodes("Module/ChannelList/Channel");
 
-                     List<XmlElement> ChannelItems = new List<XmlElement>();
-                     foreach (XmlElement xC in ChannelList) ChannelItems.Add(xC);
-
-                     foreach (XmlElement xE in ChannelItems)
+                     foreach (XmlElement xE in ChannelList.Cast<XmlElement>().ToList())
                      {
                          string s1 = xE.GetAttribute("Order");
                          string s2 = xE.GetAttribute("Sort");
