@@ -40,8 +40,7 @@ namespace oneKeyOK
 		}
 		
 		/// <summary>
-		/// Every CT gets its Info from the one file named by the CTSN project parameter, not from
-		/// its own File attribute.
+		/// Reads the Info of one CT from its own model file, named by File.
 		/// </summary>
 		public string GetInfoForCT_Fun(Cls_CTInfo CTPara)
 		{
@@ -50,8 +49,7 @@ namespace oneKeyOK
 				string strPosIDPath = clsA.GetParaValue_Fun("Equip", "CTPosIDPath");
 				string strHatPath = clsA.GetParaValue_Fun("Equip", "CTHatPath");
 				string strPath = clsA.GetParaValue_Fun("Equip", "CTPath");
-				string strSN = clsA.GetParaValue_Fun("Equip", "CTSN");
-				string pathSDir = Cls_Path.SysBasicPath + strPath + strSN + ".xml";
+				string pathSDir = Cls_Path.SysBasicPath + strPath + CTPara.File + ".xml";
 				XmlDocument xmlDoc = new XmlDocument();
 				xmlDoc.XmlResolver = null;
 				xmlDoc.Load(pathSDir);

@@ -23,6 +23,18 @@ namespace oneKeyOK.Tests
         }
 
         [Fact]
+        public void TerminalSizeIsReadFromTheFileTheCatalogueNames()
+        {
+            using (var sys = new SysFileCopy())
+            {
+                File.Move("Equip/CT/CT1.xml", "Equip/CT/CTUK.xml");
+                File.WriteAllText("Equip/CT/CTList.xml", File.ReadAllText("Equip/CT/CTList.xml").Replace("File=\"CT1\"", "File=\"CTUK\""));
+                sys.StartWithArrangement();
+                Assert.Contains(Directory.GetFiles(Cls_Path.ProOutputDeviceArrangePathFinal), f => File.ReadAllText(f).Contains("总长：104mm"));
+            }
+        }
+
+        [Fact]
         public void LayoutPutsEveryDrawingInExactlyOneFrameWithoutOverlap()
         {
             using (var sys = new SysFileCopy { ScheduledPlc = "DO8" })
