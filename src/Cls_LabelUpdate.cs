@@ -136,11 +136,8 @@ namespace oneKeyOK
                             PresentLUI.LabelPosID1 = ls.PosID;
                             PresentLUI.LabelContent1 = ls.LabelContent;
                             PresentLUI.Info1 = "Safe";
+                            strRet = "OK";
                         }
-                        // This is set for every label in the list, so any non-empty list returns
-                        // "OK" even if nothing matched, leaving the previous end fields unchanged.
-                        // An empty list returns "No".
-                        strRet = "OK";
                     }
                     if (strFlag == "2")
                     {
@@ -152,8 +149,8 @@ namespace oneKeyOK
                             PresentLUI.LabelPosID2 = ls.PosID;
                             PresentLUI.LabelContent2 = ls.LabelContent;
                             PresentLUI.Info2 = "Safe";
+                            strRet = "OK";
                         }
-                        strRet = "OK";
                     }
                 }
             }
