@@ -107,9 +107,9 @@ namespace oneKeyOK
 							strTemp_t=strTemp_t+","+(Convert.ToDouble(strArr_t[1])*int1P).ToString();
 							xnode_t.InnerText=strTemp_t;
 						}
-						xdoc_t.Save(strFileP);
 					}
 				}
+				xdoc_t.Save(strFileP);
 			}
 			catch(Exception ex)
 			{
