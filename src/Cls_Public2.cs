@@ -456,9 +456,8 @@ namespace oneKeyOK
             return "OK";
         }
         /// <summary>
-        /// Returns the distinct "Init,Last,Type" combinations joined by ';'. Duplicates are
-        /// detected by substring search, so a key contained inside an earlier longer key is dropped
-        /// as well.
+        /// Returns the distinct "Init,Last,Type" combinations joined by ';'. A key is dropped only
+        /// when the same whole key is already in the list.
         /// </summary>
         public static String StatsPointSort()
         {
@@ -471,7 +470,7 @@ namespace oneKeyOK
                 foreach (Cls_PointInfo pointInfo in Cls_Public.arrProPointList)
                 {
                     str1 = pointInfo.InitSigID + "," + pointInfo.LastSigID + "," + pointInfo.Type;
-                    if (!strsort.Contains(str1))
+                    if (!(";" + strsort).Contains(";" + str1 + ";"))
                     {
                         strsort = strsort + str1 + ";";
                     }

@@ -71,6 +71,10 @@ namespace oneKeyOK.Tests
                 form.SafeSelect_Fun();
                 Assert.Equal("OK", form.StatPoint_Fun());
                 Assert.Equal(5, Cls_Public.arrStatsForPoint.Cast<Cls_StatsItemForPoint>().Single(i => i.Signal.ID == "AI01").Count);
+                // A point added after the PLC step has a key inside the placed points' longer key.
+                form.PlcSelect_Fun();
+                form.AddPoint_Fun("PT103", "", "AI", "4-20mA");
+                Assert.Contains("AI01,AI01,Point:SX", Cls_Public2.StatsPointSort().Split(';'));
             }
         }
     }
