@@ -136,8 +136,8 @@ namespace oneKeyOK
                             //如果输入电压种类符合输出电压需求，则计算功率
                             if (arrPSACVInC[j] == VSort)
                             {
-                                // If In has more entries than LimitC this index overflows and the
-                                // exception ends selection for the rack.
+                                // If In has more entries than LimitC this index overflows, and Run
+                                // returns the exception's text.
                                 fVInC = Convert.ToSingle(arrPSACVLimitC[j].Replace("A",""));
                             }
                         }
@@ -230,8 +230,10 @@ namespace oneKeyOK
                     PSACItemList.Clear();
                     // Demand comes from the rack's PC_AC24V; the per-signal current comes from
                     // C_AC24V in GetValueC_Fun.
-                    SelectList_Fun(data.PCS_All.PC_AC24V, "AC24V");                    
-                    SelectBest_Fun("AC220V", data.RackID);
+                    string strRet = SelectList_Fun(data.PCS_All.PC_AC24V, "AC24V");
+                    if (strRet != "OK") return strRet;
+                    strRet = SelectBest_Fun("AC220V", data.RackID);
+                    if (strRet != "OK") return strRet;
                 }
 
                 string strFilePath = Cls_Path.ProPSACListPathFinal;

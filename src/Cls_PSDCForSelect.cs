@@ -163,8 +163,14 @@ namespace oneKeyOK
 					// Each rack starts with an empty candidate list so choices from earlier racks
 					// do not carry over.
 					PSDCItemList.Clear();
-					SelectList_Fun(clsDebugA.PCS_All.PC_DC24V, "DC24V");
-					SelectBest_Fun(clsDebugA.RackID);
+					string strRet = SelectList_Fun(clsDebugA.PCS_All.PC_DC24V, "DC24V");
+					if (strRet != "OK") {
+						return strRet;
+					}
+					strRet = SelectBest_Fun(clsDebugA.RackID);
+					if (strRet != "OK") {
+						return strRet;
+					}
 				}
 				string pathSDir = Cls_Path.ProPSDCListPathFinal;
 				if (System.IO.File.Exists(pathSDir)) {

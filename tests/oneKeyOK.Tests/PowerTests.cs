@@ -44,6 +44,18 @@ namespace oneKeyOK.Tests
         }
 
         [Fact]
+        public void ACatalogueSupplyWithFewerLimitsThanInputsOrOutputsIsReported()
+        {
+            foreach (string[] edit in new[] { new[] { "Equip/PSDC/PSDCList.xml", "Out=\"DC24V\" LimitC=\"5A\"", "Out=\"DC24V/DC12V\" LimitC=\"5A\"" },
+                                              new[] { "Equip/PSAC/PSACList.xml", "In=\"AC220V\" Out=\"AC24V\" LimitC=\"2A\"", "In=\"AC110V/AC220V\" Out=\"AC24V\" LimitC=\"2A\"" } })
+                using (var sys = new SysFileCopy())
+                {
+                    File.WriteAllText(edit[0], File.ReadAllText(edit[0]).Replace(edit[1], edit[2]));
+                    Assert.Contains("Index was outside the bounds of the array", sys.StartWithPlc().PowerSelect_Fun());
+                }
+        }
+
+        [Fact]
         public void ModuleFilesAreWrittenPerModuleWithUnusedChannelsRemoved()
         {
             using (var sys = new SysFileCopy { ScheduledPlc = "DO8" })
