@@ -36,7 +36,7 @@ namespace oneKeyOK
                         myObj.MatchChSum = 0;
                         foreach (Cls_Channel myCh in myObj.ChannelList)
                         {
-                            if (myCh.SigID.Contains(myStatusItem.Signal.ID)) { myObj.MatchChSum++; }
+                            if (Array.IndexOf(myCh.SigID.Split('/'), myStatusItem.Signal.ID) >= 0) { myObj.MatchChSum++; }
                         }
                         if (myObj.MatchChSum > 0) { arrPlcListTemp.Add(myObj); }
                     }
@@ -126,7 +126,7 @@ namespace oneKeyOK
                     {
                         foreach (Cls_PointInfo myPoint in Cls_Public.arrProPointList)
                         {
-                            if (myPoint.Plc_Ch == "" && myCh.SigID.Contains(myPoint.LastSigID))
+                            if (myPoint.Plc_Ch == "" && Array.IndexOf(myCh.SigID.Split('/'), myPoint.LastSigID) >= 0)
                             {
                                 myPoint.Plc_Ch = myIndex.PosID + ".Ch" + myCh.Order;
                                 myPoint.RackID = myIndex.RackID;

@@ -97,14 +97,12 @@ namespace oneKeyOK
                     }
                 }
 
-                // If no module matched, strSort and strKeyID stay "". Contains("") is true for any
-                // string, so the first rule row whose Sort is "" and whose Type is "" is taken.
-                // When no row matches at all, an empty string is returned.
+                // If no module matched, strSort and strKeyID stay "", so only a rule row whose Sort
+                // and Type are "" could be taken. When no row matches, an empty string is returned.
                 foreach (Cls_SRInfo L4 in Cls_Public.arrSRInfoList)
                 {
-                    // The SigID test is a substring match, so the first row whose SigID contains
-                    // the key wins. A short key can therefore match a longer ID.
-                    if ((L4.Sort == strSort) && (L4.Type == type) && L4.SigID.Contains(strKeyID))
+                    // The first row whose "/" list of SigIDs holds the key wins.
+                    if ((L4.Sort == strSort) && (L4.Type == type) && Array.IndexOf(L4.SigID.Split('/'), strKeyID) >= 0)
                     {
                         strSX = L4.SX;
                         break;
@@ -160,7 +158,7 @@ namespace oneKeyOK
 
                 foreach (Cls_SRInfo L4 in Cls_Public.arrSRInfoList)
                 {
-                    if ((L4.Sort == strSort) && (L4.Type == type) && L4.SigID.Contains(strKeyID))
+                    if ((L4.Sort == strSort) && (L4.Type == type) && Array.IndexOf(L4.SigID.Split('/'), strKeyID) >= 0)
                     {
                         strSX = L4.SX;
                         break;
@@ -215,7 +213,7 @@ namespace oneKeyOK
 
                 foreach (Cls_SRInfo L4 in Cls_Public.arrSRInfoList)
                 {
-                    if ((L4.Sort == strSort) && (L4.Type == type) && L4.SigID.Contains(strKeyID))
+                    if ((L4.Sort == strSort) && (L4.Type == type) && Array.IndexOf(L4.SigID.Split('/'), strKeyID) >= 0)
                     {
                         strSX = L4.SX;
                         break;

@@ -489,10 +489,9 @@ namespace oneKeyOK
                             {
                                 if (newTemp2.Type == "Plc:Safe")
                                 {
-                                    // SigID.Contains performs a substring test. An empty LastSigID
-                                    // matches every rule, and a rule whose SigID lists several IDs
-                                    // matches any of them.
-                                    if (newTemp2.SigID.Contains(newTemp.LastSigID) == true)
+                                    // SigID is a "/" list of signal IDs, and the point's ID must be
+                                    // one of them, e.g. "AI01/AO01" matches AI01 but not AI0.
+                                    if (Array.IndexOf(newTemp2.SigID.Split('/'), newTemp.LastSigID) >= 0)
                                     {
                                         //创建新的项目信号规则
                                         myProSRInfo = new Cls_ProSRInfo();
@@ -532,7 +531,7 @@ namespace oneKeyOK
                             {
                                 if (newTemp2.Type == "Plc:Relay")
                                 {
-                                    if (newTemp2.SigID.Contains(newTemp.LastSigID) == true)
+                                    if (Array.IndexOf(newTemp2.SigID.Split('/'), newTemp.LastSigID) >= 0)
                                     {
                                         //创建新的项目信号规则
                                         myProSRInfo = new Cls_ProSRInfo();
@@ -570,7 +569,7 @@ namespace oneKeyOK
                                 if (newTemp2.Type == "Plc:SX")
                                 {
 
-                                    if (newTemp2.SigID.Contains(newTemp.LastSigID) == true)
+                                    if (Array.IndexOf(newTemp2.SigID.Split('/'), newTemp.LastSigID) >= 0)
                                     {
                                         //创建新的项目信号规则
                                         myProSRInfo = new Cls_ProSRInfo();
@@ -608,7 +607,7 @@ namespace oneKeyOK
                             {
                                 if (newTemp2.Type == "Safe:SX")
                                 {
-                                    if (newTemp2.SigID.Contains(newTemp.InitSigID) == true)
+                                    if (Array.IndexOf(newTemp2.SigID.Split('/'), newTemp.InitSigID) >= 0)
                                     {
                                         //创建新的项目信号规则
                                         myProSRInfo = new Cls_ProSRInfo();
@@ -646,7 +645,7 @@ namespace oneKeyOK
                             {
                                 if (newTemp2.Type == "Relay:SX")
                                 {
-                                    if (newTemp2.SigID.Contains(newTemp.InitSigID) == true)
+                                    if (Array.IndexOf(newTemp2.SigID.Split('/'), newTemp.InitSigID) >= 0)
                                     {
                                         //创建新的项目信号规则
                                         myProSRInfo = new Cls_ProSRInfo();
@@ -671,14 +670,14 @@ namespace oneKeyOK
                     }
 
                     // Point-to-SX rules ignore Sort entirely. The first SX:Point rule whose SigID
-                    // contains InitSigID is used, whatever module it belongs to.
+                    // lists InitSigID is used, whatever module it belongs to.
                     if (newTemp.Type.Contains("Point:SX") == true)
                     {
                         foreach (Cls_SRInfo newTemp2 in Cls_Public.arrSRInfoList)
                         {
                             if (newTemp2.Type == "SX:Point")
                             {
-                                if (newTemp2.SigID.Contains(newTemp.InitSigID) == true)
+                                if (Array.IndexOf(newTemp2.SigID.Split('/'), newTemp.InitSigID) >= 0)
                                 {
                                     //创建新的项目信号规则
                                     myProSRInfo = new Cls_ProSRInfo();

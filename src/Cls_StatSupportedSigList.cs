@@ -27,9 +27,8 @@ namespace oneKeyOK
                     {
                         foreach (Cls_SignalInfo o in Cls_Public.arrSignalList)
                         {
-                            // Contains is a substring test on SigID. An ID that appears inside a
-                            // longer ID in the channel's text also counts as supported.
-                            if (n.SigID.Contains(o.ID))
+                            // SigID lists the channel's signals, each followed by "/".
+                            if (Array.IndexOf(n.SigID.Split('/'), o.ID) >= 0)
                             {
                                 o.Supported = "1";
                             }

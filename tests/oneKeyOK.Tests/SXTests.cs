@@ -39,8 +39,11 @@ namespace oneKeyOK.Tests
         {
             using (var sys = new SysFileCopy())
             {
+                // A rule's SigID is a list: AI01 is not in "DI01/AI011".
+                File.WriteAllText("SigRule/PlcIO.xml", File.ReadAllText("SigRule/PlcIO.xml").Replace("SigID=\"DI01\"", "SigID=\"DI01/AI011\""));
                 MainForm form = sys.StartWithModuleFiles();
                 form.SXCreate_Fun();
+                Assert.Equal("Plc.Plc,SXL.+", SysFileCopy.Load(Cls_Path.ProSigRuleListPathFinal).SelectSingleNode("ProSRList/Rule[@PointID='PT101' and @Type='Plc:SX']/Item").InnerText);
                 Assert.Equal("D12:AI,+,-", Cls_Point.GetOnePoint_Fun("LT101").SX);
                 Assert.Equal("D12:DO,+,-", Cls_Point.GetOnePoint_Fun("P101").SX);
                 Assert.Equal("D12:IO,+,-", Cls_Point.GetOnePoint_Fun("PT101").SX);
